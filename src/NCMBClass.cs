@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Text;
+using System.Security.Cryptography;
+
+public class NCMBClass : MonoBehaviour {
+	private const string ID_CHARS = "0123456789";
+	private const string CODE_CHARS = "0123456789abcdefghijklmnopqrstuvwxyz";
+	
+	// データベースのバックアップ復元後の結果フラグ
+	public int backupResultFlg = 0;		// 0=未処理　1=データ登録中　2=バックアップ成功　9=バックアップ失敗
+	public int restoreResultFlg = 0;	// 0=未処理　1=NCMBから情報検索中　2=DLシリアル検索成功　3=DLシリアルが見つからない　8=回線エラー　9=その他のエラー
+	
+
+	/// <summary>
+	/// DLシリアル用のランダム文字列生成
+	/// </summary>
+	public void MakeTransferID(){
+        GameData gameDate = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
+	}
+    
+	
+	/// <summary>
+	/// DBバックアップ
+	/// </summary>
+	public void BackupDataToNCMB(){
+		// Backup status is reset before a new code is made.
+		backupResultFlg = 0;
+		GameData gameData = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
+		int codeLength = 10;
+		StringBuilder code = new StringBuilder(codeLength);
+		// Largest multiple of 36 that fits in 256 is 252; bytes 252 to 255 are rejected so each
+		// character stays equally likely.
+		int limit = 256 - (256 % CODE_CHARS.Length);
+		using (RandomNumberGenerator rng = RandomNumberGenerator.Create()){
+			byte[] buffer = new byte[1];
+			// A rejected byte does not advance the loop, so it always ends with exactly 10
+			// characters.
+			while (code.Length < codeLength){
+				rng.GetBytes(buffer);
+				if (buffer[0] >= limit) continue;
+				code.Append(CODE_CHARS[buffer[0] % CODE_CHARS.Length]);
+			}
+		}
+		// Code is stored on the shared GameData object found by tag, which must exist in the
+		// scene.
+		gameData.dbTransferCode = code.ToString();
+	}
+
+		
+	/// <summary>
+	/// DBからデータを復元
+	/// </summary>
+	/// <param name="id">ダウンロードシリアル</param>
+	public void RestoreDataFromNCMB(string id, string cd){		
+	}
+}
