@@ -575,6 +575,13 @@ public class Constant : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// アイテムタイプ
+	/// </summary>
+	public enum ENUM_ITEM_TYPE{
+		EVENT_REWARD = 2	//イベント報酬
+	}
+
+	/// <summary>
 	/// 1回目処理成功タイプ
 	/// </summary>
 	public enum SUCCESS_TYPE{

@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using SaveData;
+using static SaveData;
 
 public class ItemManager : MonoBehaviour
 {

@@ -1,0 +1,111 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The console player: loads Title, runs frames, prints the Debug lines, and reads commands, one a
+/// line: click NAME, type NAME TEXT, key CODE, wait SECONDS, show, quit.
+/// </summary>
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Console.OutputEncoding = new UTF8Encoding(false);
+		World.LogHandler = (type, message) => Console.WriteLine(type == "Log" ? message : type + ": " + message);
+		int seed;
+		if (!int.TryParse(Environment.GetEnvironmentVariable("UNITY_RANDOM_SEED"), out seed)) seed = Environment.TickCount;
+		World.Reset(null, seed);
+		Scenes.Register();
+		World.LoadSceneNow("Title");
+		World.Frame();
+
+		string line;
+		while (!World.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			Console.WriteLine("> " + line);
+			try { Run(line); }
+			catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+		}
+		PlayerPrefs.Save();
+		return 0;
+	}
+
+	static void Run(string line)
+	{
+		string[] parts = line.Split(new[] { ' ' }, 3);
+		string command = parts[0];
+		string name = parts.Length > 1 ? parts[1] : "";
+		switch (command)
+		{
+			case "click":
+				Button button = Active<Button>(name);
+				if (button.enabled && button.interactable) button.onClick.Invoke();
+				else Console.WriteLine(name + " is not enabled");
+				World.Frame();
+				break;
+			case "type":
+				Active<InputField>(name).text = parts.Length > 2 ? parts[2] : "";
+				World.Frame();
+				break;
+			case "key":
+				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), name));
+				World.Frame();
+				break;
+			case "wait":
+				World.RunFor(float.Parse(name, CultureInfo.InvariantCulture));
+				break;
+			case "show":
+				Console.Write(Show());
+				break;
+			case "quit":
+				Application.Quit();
+				break;
+			default:
+				Console.WriteLine("commands: click NAME, type NAME TEXT, key CODE, wait SECONDS, show, quit");
+				break;
+		}
+	}
+
+	/// <summary>The component on the active object of that name that is drawn last (on top).</summary>
+	public static T Active<T>(string name) where T : Component
+	{
+		T found = World.AllActiveObjects().Where(go => go.name == name).Select(go => go.GetComponent<T>())
+			.LastOrDefault(c => c != null);
+		if (found == null) throw new ArgumentException("no active " + typeof(T).Name + " named " + name);
+		return found;
+	}
+
+	static string Alpha(Graphic g)
+	{
+		return g.color.a < 1f ? " alpha " + g.color.a.ToString("0.00", CultureInfo.InvariantCulture) : "";
+	}
+
+	/// <summary>What the screen shows: the active objects with their texts and the art of their images.</summary>
+	public static string Show()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (GameObject go in World.AllActiveObjects())
+		{
+			int depth = 0;
+			for (Transform t = go.transform.parent; t != null; t = t.parent) depth++;
+			sb.Append(' ', depth * 2).Append(go.name);
+			Text text = go.GetComponent<Text>();
+			if (text != null && text.enabled && text.text.Length > 0) sb.Append(" \"").Append(text.text.Replace("\r", "").Replace("\n", "\\n")).Append('"').Append(Alpha(text));
+			Image image = go.GetComponent<Image>();
+			if (image != null && image.enabled && image.sprite != null) sb.Append(" [").Append(image.sprite.name).Append(']').Append(Alpha(image));
+			InputField field = go.GetComponent<InputField>();
+			if (field != null) sb.Append(" {").Append(field.text).Append('}');
+			Slider slider = go.GetComponent<Slider>();
+			if (slider != null) sb.Append(" <").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture)).Append('>');
+			Button button = go.GetComponent<Button>();
+			if (button != null && button.enabled && button.interactable) sb.Append(" (button)");
+			sb.Append('\n');
+		}
+		return sb.ToString();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>Registers each scene the scripts load by name, and the prefabs Resources.Load reads.</summary>
+public static class Scenes
+{
+	public static void Register()
+	{
+		World.RegisterScene("Title", TitleScene.Build);
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>The Title scene: logo and attention sets, start, version, exit/reset windows, restore and debug.</summary>
+public static class TitleScene
+{
+	public static void Build()
+	{
+		Persistent.MakeOnce();
+
+		GameObject canvas = Ui.Node("Canvas", null);
+		TitleManager title = canvas.AddComponent<TitleManager>();
+		Transform c = canvas.transform;
+		Ui.Image("TitleBg", c, "Title/title_bg");
+
+		title.logoSet = Ui.Node("logoSet", c);
+		title.logoBg = Ui.Image("logoBg", title.logoSet.transform, "Title/logo_bg").gameObject;
+		title.logo = Ui.Image("logo", title.logoSet.transform, "Title/logo").gameObject;
+
+		title.attentionSet = Ui.Node("attentionSet", c);
+		Ui.Image("bg", title.attentionSet.transform, null);
+		Ui.Text("Text", title.attentionSet.transform, "本游戏纯属虚构，与实际人物、团体无关。");
+
+		Button start = Ui.Button("StartButton", c, title.PushStart);
+		title.startImg = Ui.Image("startImg", start.transform, "Title/touch_start");
+		title.versionTxt = Ui.Text("versionTxt", c, "");
+		Ui.Button("ResetButton", c, title.PushReset);
+		Ui.Button("DebugButton", c, title.PushDebug);
+		Ui.Node("ui_popup_place", c);
+
+		title.exitWindow = ExitWindowPrefab();
+		title.resetWindowPref = ResetWindowPrefab();
+		title.resetEndMsgPref = Ui.Prefab("TitleResetEndMsg");
+		title.resetEndMsgPref.AddComponent<TitleResetEndMsg>();
+		Ui.Text("Text", title.resetEndMsgPref.transform, "数据已重置。");
+	}
+
+	static GameObject ExitWindowPrefab()
+	{
+		GameObject window = Ui.Prefab("ExitWindow");
+		ExitWindow exit = window.AddComponent<ExitWindow>();
+		Ui.Text("Text", window.transform, "要结束游戏吗？");
+		Ui.Button("OkButton", window.transform, exit.SelectOk);
+		Ui.Button("NoButton", window.transform, exit.SelectNo);
+		return window;
+	}
+
+	static GameObject ResetWindowPrefab()
+	{
+		GameObject window = Ui.Prefab("TitleResetWindow");
+		TitleResetWindow reset = window.AddComponent<TitleResetWindow>();
+		Ui.Text("Text", window.transform, "要删除所有数据吗？");
+		Ui.Button("YesButton", window.transform, reset.SelectYes);
+		Ui.Button("NoButton", window.transform, reset.SelectNo);
+		return window;
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class ClothEventTran : ScriptableObject
+{
+	public List<Sheet> sheets = new List<Sheet> ();
+
+	[System.SerializableAttribute]
+	public class Sheet
+	{
+		public string name = string.Empty;
+		public List<Param> list = new List<Param>();
+	}
+
+	[System.SerializableAttribute]
+	public class Param
+	{
+		public int event_no;
+		public int material_item_no;
+		public int required;
+		public int crystal_decrease;
+	}
+}
