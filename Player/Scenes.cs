@@ -6,5 +6,7 @@ public static class Scenes
 	public static void Register()
 	{
 		World.RegisterScene("Title", TitleScene.Build);
+		World.RegisterScene("GameMain", GameMainScene.Build);
+		Chara.Register();
 	}
 }

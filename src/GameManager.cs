@@ -1,0 +1,74 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+/// <summary>
+/// メイン画面の管理クラス
+/// </summary>
+public class GameManager : MonoBehaviour {
+
+	GameData gameData;
+
+	//起動時のフェード用フィルター
+	public Image startFilter;
+	//トーストのプレハブ
+	public GameObject toastPref;
+	//ログインボーナスのプレハブ
+	public GameObject loginBonusPref;
+	//レビュー誘導ボタン
+	public GameObject reviewInfo;
+
+	void Start () {
+		gameData = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
+
+		//部屋の背景
+		GameObject.FindGameObjectWithTag("MainBg").GetComponent<Image>().sprite = Resources.Load<Sprite>(Constant.REFROM_IMG_PATH + Constant.REFORM_BG_IMG_NAME[gameData.reformNo]);
+		//娘（CharactorSetの下に入る）
+		Instantiate(Resources.Load<GameObject>(Constant.CHARA_PREFAB + "chara" + gameData.activeGirl.step));
+
+		reviewInfo.SetActive(!gameData.systemData.GetReviewFlg());
+
+		//初回起動終了
+		if (gameData.saveData.firstFlg) {
+			gameData.saveData.firstFlg = false;
+			gameData.Save();
+		}
+
+		SoundManager.Instance.PlayBGM(SoundManager.ENUM_BGM.MAIN, true);
+
+		//ログインボーナス（閉じるとFadeStartFilterが呼ばれる）
+		Instantiate(loginBonusPref);
+	}
+
+	/// <summary>
+	/// トースト表示
+	/// </summary>
+	/// <param name="message">Message.</param>
+	public void ShowToast(string message) {
+		GameObject toast = Instantiate(toastPref);
+		toast.GetComponent<ToastMessage>().SetMessage(message);
+	}
+
+	/// <summary>
+	/// 起動時のフィルターをフェードアウトさせて部屋を見せる
+	/// </summary>
+	public void FadeStartFilter() {
+		Hashtable hash = new Hashtable();
+		hash.Add("from", 1.0f);
+		hash.Add("to", 0.0f);
+		hash.Add("time", 0.5f);
+		hash.Add("onupdate", "FadeFilter");
+		hash.Add("oncompletetarget", gameObject);
+		hash.Add("oncomplete", "HideFilter");
+		hash.Add("easetype", iTween.EaseType.linear);
+		iTween.ValueTo(gameObject, hash);
+	}
+
+	private void FadeFilter(float value) {
+		startFilter.color = new Color(0, 0, 0, value);
+	}
+
+	private void HideFilter() {
+		startFilter.gameObject.SetActive(false);
+	}
+}
