@@ -28,6 +28,10 @@ public static class Persistent
 		manager.Voice = new AudioClip[0];
 		sound.AddComponent<VoiceManager>();
 
+		GameObject ncmb = Ui.Node("NCMBManager", null, "NCMBManager");
+		ncmb.AddComponent<NCMBClass>();
+		UnityEngine.Object.DontDestroyOnLoad(ncmb);
+
 		GameObject analytics = Ui.Node("GoogleAnalytics", null);
 		analytics.AddComponent<GoogleAnalytics>();
 		UnityEngine.Object.DontDestroyOnLoad(analytics);

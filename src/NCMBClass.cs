@@ -1,10 +1,15 @@
 using UnityEngine;
 using System.Text;
 using System.Security.Cryptography;
+using System.Collections.Generic;
+using System.Net;
+using NCMB;
 
 public class NCMBClass : MonoBehaviour {
 	private const string ID_CHARS = "0123456789";
 	private const string CODE_CHARS = "0123456789abcdefghijklmnopqrstuvwxyz";
+	// 引き継ぐセーブデータ(FileControllerのキー)
+	private static readonly string[] SAVE_KEYS = {"PocketGirl", "PocketGirlMemory", "PocketGirlAdvParty", "PocketGirlSystem", "PocketGirlCrystal"};
 	
 	// データベースのバックアップ復元後の結果フラグ
 	public int backupResultFlg = 0;		// 0=未処理　1=データ登録中　2=バックアップ成功　9=バックアップ失敗
@@ -16,6 +21,10 @@ public class NCMBClass : MonoBehaviour {
 	/// </summary>
 	public void MakeTransferID(){
         GameData gameDate = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
+		StringBuilder id = new StringBuilder();
+		while (id.Length < 10) id.Append(ID_CHARS[Random.Range(0, ID_CHARS.Length)]);
+		gameDate.dbTransferID = id.ToString();
+		GameObject.Find("DataTransferWindow").GetComponent<DataTransferWindow>().SuccessMakeID();
 	}
     
 	
@@ -44,6 +53,20 @@ public class NCMBClass : MonoBehaviour {
 		// Code is stored on the shared GameData object found by tag, which must exist in the
 		// scene.
 		gameData.dbTransferCode = code.ToString();
+
+		// ID・コードと共にセーブデータを登録
+		backupResultFlg = 1;
+		NCMBObject obj = new NCMBObject("TransferData");
+		obj["transferID"] = gameData.dbTransferID;
+		obj["transferCode"] = gameData.dbTransferCode;
+		foreach (string key in SAVE_KEYS){
+			if (PlayerPrefs.HasKey(key)) obj[key] = PlayerPrefs.GetString(key);
+		}
+		obj.SaveAsync((NCMBException e) => {
+			backupResultFlg = (e == null) ? 2 : 9;
+			DataTransferWindow window = GameObject.Find("DataTransferWindow").GetComponent<DataTransferWindow>();
+			if (e == null) window.SuccessTransfer(); else window.DataTransferFailed();
+		});
 	}
 
 		
@@ -52,5 +75,26 @@ public class NCMBClass : MonoBehaviour {
 	/// </summary>
 	/// <param name="id">ダウンロードシリアル</param>
 	public void RestoreDataFromNCMB(string id, string cd){		
+		restoreResultFlg = 1;
+		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>("TransferData");
+		query.WhereEqualTo("transferID", id);
+		query.WhereEqualTo("transferCode", cd);
+		query.FindAsync((List<NCMBObject> objList, NCMBException e) => {
+			if (e != null){
+				restoreResultFlg = (e.InnerException is WebException) ? 8 : 9;
+			}else if (objList.Count == 0){
+				restoreResultFlg = 3;
+			}else{
+				// 見つかったセーブデータをPlayerPrefsへ戻す(Title再読込時にGameData.Loadが読む)
+				foreach (string key in SAVE_KEYS){
+					PlayerPrefs.DeleteKey(key);
+					if (objList[0].ContainsKey(key)) PlayerPrefs.SetString(key, (string)objList[0][key]);
+				}
+				PlayerPrefs.Save();
+				restoreResultFlg = 2;
+			}
+			RestoreWindow window = GameObject.Find("RestoreWindow").GetComponent<RestoreWindow>();
+			if (restoreResultFlg == 2) window.SuccessRestore(); else window.FailedRestore();
+		});
 	}
 }

@@ -25,11 +25,13 @@ public static class TitleScene
 		title.startImg = Ui.Image("startImg", start.transform, "Title/touch_start");
 		title.versionTxt = Ui.Text("versionTxt", c, "");
 		Ui.Button("ResetButton", c, title.PushReset);
+		Ui.Button("RestoreButton", c, title.OnClickRestore);
 		Ui.Button("DebugButton", c, title.PushDebug);
 		Ui.Node("ui_popup_place", c);
 
 		title.exitWindow = ExitWindowPrefab();
 		title.resetWindowPref = ResetWindowPrefab();
+		title.restoreWindowPref = RestoreWindowPrefab();
 		title.resetEndMsgPref = Ui.Prefab("TitleResetEndMsg");
 		title.resetEndMsgPref.AddComponent<TitleResetEndMsg>();
 		Ui.Text("Text", title.resetEndMsgPref.transform, "数据已重置。");
@@ -52,6 +54,25 @@ public static class TitleScene
 		Ui.Text("Text", window.transform, "要删除所有数据吗？");
 		Ui.Button("YesButton", window.transform, reset.SelectYes);
 		Ui.Button("NoButton", window.transform, reset.SelectNo);
+		return window;
+	}
+
+	/// <summary>ID and code inputs with transfer and close (uiSet1), then the result message with close (uiSet2).</summary>
+	static GameObject RestoreWindowPrefab()
+	{
+		GameObject window = Ui.Prefab("RestoreWindow");
+		RestoreWindow restore = window.AddComponent<RestoreWindow>();
+		restore.uiSet1 = Ui.Node("uiSet1", window.transform);
+		Transform set1 = restore.uiSet1.transform;
+		Ui.Text("Text", set1, "请输入引继ID和引继码。");
+		restore.inpID = Ui.Input("inpID", set1);
+		restore.inpCD = Ui.Input("inpCD", set1);
+		Ui.Button("TransferButton", set1, restore.OnClickTransfer);
+		Ui.Button("CloseButton", set1, restore.OnClickClose);
+		restore.uiSet2 = Ui.Node("uiSet2", window.transform);
+		restore.txtMessage = Ui.Text("txtMessage", restore.uiSet2.transform, "");
+		Ui.Button("CloseButton", restore.uiSet2.transform, restore.OnClickClose);
+		restore.uiSet2.SetActive(false);
 		return window;
 	}
 }
