@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The console player: loads Title, runs frames, prints the Debug lines, and reads commands, one a
-/// line: click NAME, type NAME TEXT, key CODE, wait SECONDS, show, quit.
+/// line: click NAME, type NAME TEXT, slide NAME VALUE, key CODE, wait SECONDS, show, quit.
 /// </summary>
 public static class Program
 {
@@ -52,6 +52,10 @@ public static class Program
 				Active<InputField>(name).text = parts.Length > 2 ? parts[2] : "";
 				World.Frame();
 				break;
+			case "slide":
+				Active<Slider>(name).value = float.Parse(parts[2], CultureInfo.InvariantCulture);
+				World.Frame();
+				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), name));
 				World.Frame();
@@ -66,7 +70,7 @@ public static class Program
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("commands: click NAME, type NAME TEXT, key CODE, wait SECONDS, show, quit");
+				Console.WriteLine("commands: click NAME, type NAME TEXT, slide NAME VALUE, key CODE, wait SECONDS, show, quit");
 				break;
 		}
 	}

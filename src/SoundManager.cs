@@ -289,7 +289,7 @@ public class SoundManager : MonoBehaviour {
 	public void PlayVoice(ENUM_VOICE voiceNo){
 		//enumを変換
 		int tmpNo = (int)voiceNo;
-		if(PlayerPrefs.GetInt("pokega_voice_flg", 1) == 1){
+		if(PlayerPrefs.GetInt("pokega_voice_flg", 0) == 1){
 			//配列へのアクセスが正しいかを確かめる
 			if(0>tmpNo || Voice.Length<=tmpNo){
 				return;
