@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The objects that live across scenes, made once as the first scene would and kept by
 /// DontDestroyOnLoad: GameData (with FileController, ItemController, LocalizeData), the
-/// SoundManager object (with VoiceManager) and the analytics object.
+/// SoundManager object (with VoiceManager), the analytics object, ServerTime and ClothesManager.
 /// </summary>
 public static class Persistent
 {
@@ -31,6 +31,16 @@ public static class Persistent
 		GameObject analytics = Ui.Node("GoogleAnalytics", null);
 		analytics.AddComponent<GoogleAnalytics>();
 		UnityEngine.Object.DontDestroyOnLoad(analytics);
+
+		Kept<ServerTime>("ServerTime");
+		Kept<ClothesManager>("ClothesManager");
+	}
+
+	static void Kept<T>(string name) where T : Component
+	{
+		GameObject go = Ui.Node(name, null);
+		go.AddComponent<T>();
+		UnityEngine.Object.DontDestroyOnLoad(go);
 	}
 
 	static AudioClip[] Clips(string folder, string[] names)

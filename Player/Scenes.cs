@@ -6,5 +6,6 @@ public static class Scenes
 	public static void Register()
 	{
 		World.RegisterScene("Title", TitleScene.Build);
+		World.RegisterScene("Loading", LoadingScene.Build);
 	}
 }

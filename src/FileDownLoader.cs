@@ -198,9 +198,9 @@ public class FileDownLoader : MonoBehaviour
 					string[] fileData = files[i].Split(',');
 					this.fileName[i] = fileData [0].ToString ();
 					this.fileCheck[i] = fileData [1].ToString ();
+					StartCoroutine("WriteFileData", i);
 				}
-				// updateFlg starts the progress bar in Update. Downloads do not start here, so
-				// procCounter only rises if WriteFileData is started.
+				// updateFlg starts the progress bar in Update.
 				this.updateFlg = true;
 			}
 		}
@@ -232,6 +232,7 @@ public class FileDownLoader : MonoBehaviour
 			this.downloadProgress = www.progress;
 			yield return null;
 		}
+		this.downloadProgress = www.progress;
 
 		// ファイル保存
 		System.IO.File.WriteAllBytes(file, www.bytes);

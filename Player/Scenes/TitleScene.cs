@@ -6,8 +6,6 @@ public static class TitleScene
 {
 	public static void Build()
 	{
-		Persistent.MakeOnce();
-
 		GameObject canvas = Ui.Node("Canvas", null);
 		TitleManager title = canvas.AddComponent<TitleManager>();
 		Transform c = canvas.transform;
@@ -33,6 +31,8 @@ public static class TitleScene
 		title.resetEndMsgPref = Ui.Prefab("TitleResetEndMsg");
 		title.resetEndMsgPref.AddComponent<TitleResetEndMsg>();
 		Ui.Text("Text", title.resetEndMsgPref.transform, "数据已重置。");
+		// After the canvas, so that TitleManager.Start has loaded the save when ClothesManager.Start reads its list.
+		Persistent.MakeOnce();
 	}
 
 	static GameObject ExitWindowPrefab()
