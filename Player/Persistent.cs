@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The objects that live across scenes, made once as the first scene would and kept by
 /// DontDestroyOnLoad: GameData (with FileController, ItemController, LocalizeData), the
-/// SoundManager object (with VoiceManager), the analytics object, ServerTime and ClothesManager.
+/// SoundManager object (with VoiceManager), the analytics object, ServerTime, ClothesManager and
+/// PostHttp (the banned-word list, fetched where the game starts).
 /// </summary>
 public static class Persistent
 {
@@ -34,6 +35,7 @@ public static class Persistent
 
 		Kept<ServerTime>("ServerTime");
 		Kept<ClothesManager>("ClothesManager");
+		Kept<PostHttp>("PostHttp");
 	}
 
 	static void Kept<T>(string name) where T : Component

@@ -7,5 +7,7 @@ public static class Scenes
 	{
 		World.RegisterScene("Title", TitleScene.Build);
 		World.RegisterScene("Loading", LoadingScene.Build);
+		World.RegisterScene("Opening", OpeningScene.Build);
+		World.RegisterScene("NameMaking", NameMakingScene.Build);
 	}
 }

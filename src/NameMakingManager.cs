@@ -49,7 +49,7 @@ public class NameMakingManager : MonoBehaviour {
 	public void PushNext(){
         //SE再生
         SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.BUTTON);
-		girlName = nameIf.text;//女の子の名前を入力させる
+		girlName = nameIf.text.Trim();//女の子の名前を入力させる
         if (isCheckName(girlName) == false)//名前を確認
         {
             return;

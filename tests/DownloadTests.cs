@@ -15,7 +15,6 @@ public class DownloadTests
 	public void DownloadFillsTheBarLoadsVoicesThenPushStartGoesToOpeningOrGameMain()
 	{
 		string device = Game.NewDevice();
-		World.RegisterScene("Opening", () => { });
 		World.RegisterScene("GameMain", () => { });
 		Game.Load("Title");
 		Game.Click("StartButton");

@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>The NameMaking scene: the name field (banned words masked), random name, OK, the error window and the fade-in filter; and the confirm popup.</summary>
+public static class NameMakingScene
+{
+	public static void Build()
+	{
+		GameObject canvas = Ui.Node("Canvas", null);
+		Transform c = canvas.transform;
+		NameMakingManager naming = canvas.AddComponent<NameMakingManager>();
+		Ui.Image("NameBg", c, "NameMaking/name_bg");
+		Ui.Text("Title", c, "请给女儿取个名字（2～10个字）");
+		naming.nameIf = Ui.Input("nameInputField", c);
+		naming.nameIf.gameObject.AddComponent<SensitiveWords>().InputField = naming.nameIf;
+		Ui.Button("RandomButton", c, naming.SetRandomName);
+		Ui.Button("OkButton", c, naming.PushNext);
+		naming.filter = Ui.Image("filter", c, null);
+
+		naming.nameErrorWindowPref = Ui.Prefab("NameErrorWindow");
+		NameErrorWindow error = naming.nameErrorWindowPref.AddComponent<NameErrorWindow>();
+		Ui.Text("Text", error.transform, "名字请输入2～10个字。");
+		Ui.Button("YesButton", error.transform, error.SelectYes);
+	}
+
+	/// <summary>The confirm popup (NameWindowManager) with the name it shows, banned words masked, OK and cancel. No script of the game opens it.</summary>
+	public static GameObject NameWindow()
+	{
+		GameObject window = Ui.Prefab("NameWindow");
+		NameWindowManager confirm = window.AddComponent<NameWindowManager>();
+		Ui.Text("Text", window.transform, "要用这个名字吗？");
+		confirm.nametxt = Ui.Text("nametxt", window.transform, "");
+		confirm.nametxt.gameObject.AddComponent<SensitiveWords>().nameinfo = confirm.nametxt;
+		Ui.Button("OkButton", window.transform, confirm.PushNameWindowSubmit);
+		Ui.Button("CancelButton", window.transform, confirm.PushNameWindowCancel);
+		return window;
+	}
+}
