@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using UnityEngine;
 using Xunit;
 
@@ -19,8 +20,8 @@ public class DownloadTests
 		Game.Load("Title");
 		Game.Click("StartButton");
 		Assert.True(Shown("PushStart"));
-		foreach (string file in Directory.GetFiles(ServerFiles).Where(f => !f.EndsWith("server_check.txt")))
-			Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(device, Path.GetFileName(file))));
+		foreach (string[] entry in File.ReadAllText(Path.Combine(ServerFiles, Constant.DOWNLOAD_INFO_FILE_ZIP)).Split('\n').Select(l => l.Split(',')))
+			Assert.Equal(entry[1], BitConverter.ToString(MD5.Create().ComputeHash(File.ReadAllBytes(Path.Combine(device, entry[0])))).Replace("-", ""));
 		Assert.Equal(1, PlayerPrefs.GetInt("DownLoad"));
 		Assert.Equal(1f, Game.Find("fill").GetComponent<UnityEngine.UI.Image>().fillAmount);
 		Assert.Equal(Constant.CHARACTOR_VOICE_NAME, SoundManager.Instance.Voice.Select(clip => Path.GetFileName(clip.name)));

@@ -2,15 +2,14 @@
 # php.gamehost.example (the time pages) and www.wordsource.example (the banned-word list, HTTPS).
 # It is reached as the machine's HTTP proxy (http_proxy/https_proxy point at it): plain requests come
 # as "GET http://host/path", HTTPS as "CONNECT host:443", answered over TLS with the certificate that
-# start.sh made. Static files are served from the folder named after the host; a download list is
-# built from the files beside it with their MD5s; the time pages answer this machine's clock; the word
-# list is words.txt joined by '|' in Base64.
+# start.sh made. Static files (a folder answers its index.html) are served from the folder named after
+# the host; the time pages answer this machine's clock; the word list is words.txt joined by '|' in
+# Base64.
 # Usage: python3 server.py PORT TLS_FOLDER
-import base64, datetime, hashlib, http.server, json, os, socketserver, ssl, sys, urllib.parse
+import base64, datetime, http.server, json, os, socketserver, ssl, sys, urllib.parse
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 PORT, TLS = int(sys.argv[1]), sys.argv[2]
-LIST = "download_info_zip.txt"
 
 
 class Handler(http.server.BaseHTTPRequestHandler):
@@ -57,10 +56,6 @@ class Handler(http.server.BaseHTTPRequestHandler):
 		file = os.path.join(HERE, host, path.lstrip("/"))
 		if os.path.isdir(file):
 			file = os.path.join(file, "index.html")
-		if os.path.basename(file) == LIST:
-			folder = os.path.dirname(file)
-			return "\n".join(name + "," + hashlib.md5(open(os.path.join(folder, name), "rb").read()).hexdigest().upper()
-				for name in sorted(os.listdir(folder)) if name != "server_check.txt").encode()
 		return open(file, "rb").read() if os.path.isfile(file) else None
 
 
