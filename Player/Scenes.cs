@@ -8,5 +8,8 @@ public static class Scenes
 		World.RegisterScene("Title", TitleScene.Build);
 		World.RegisterScene("GameMain", GameMainScene.Build);
 		Chara.Register();
+		World.RegisterScene("Loading", LoadingScene.Build);
+		World.RegisterScene("Opening", OpeningScene.Build);
+		World.RegisterScene("NameMaking", NameMakingScene.Build);
 	}
 }
