@@ -69,6 +69,7 @@ public class BackupTests
 		string id = Game.Data.dbTransferID, code = Game.Data.dbTransferCode;
 		Game.NewDevice(2);
 		Game.Load("Title");
+		Game.Wait(0.5f);
 		Game.Data.SaveAllData();
 		string save = PlayerPrefs.GetString("PocketGirl");
 
