@@ -30,6 +30,8 @@ public static class GameMainScene
 		Ui.Button("btnOption", s, ui.Click_Menu4);
 		Ui.Button("btnShop", s, ui.Click_Menu8);
 
+		ui.itemWindowPref = ItemWindowPrefab.Build();
+
 		Button present = Ui.Button("PresentButton", s, ui.OnClickPresentButton);
 		present.tag = "PresentButton";
 		present.gameObject.AddComponent<PresentButton>();
