@@ -31,6 +31,7 @@ public static class GameMainScene
 		Ui.Button("btnShop", s, ui.Click_Menu8);
 
 		ui.optionWindowPref = OptionWindowPrefab.Build();
+		ui.itemWindowPref = ItemWindowPrefab.Build();
 
 		Button present = Ui.Button("PresentButton", s, ui.OnClickPresentButton);
 		present.tag = "PresentButton";
