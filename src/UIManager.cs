@@ -30,13 +30,14 @@ public class UIManager : MonoBehaviour {
 
 	void Awake () {
 		gameData = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
+		//名前はSensitiveWordsが伏字にするので一度だけ入れる
+		girlName.text = gameData.activeGirl.name;
 	}
 
 	void Update () {
 		money.text = gameData.money.ToString();
 		crystal.text = gameData.crystal.ToString();
 		date.text = gameData.year + "年 " + Constant.WORD_MONTH[gameData.month - 1];
-		girlName.text = gameData.activeGirl.name;
 		age.text = gameData.activeGirl.age + "岁";
 		hart.text = gameData.activeGirl.hart.ToString();
 	}

@@ -15,6 +15,7 @@ public static class GameMainScene
 		UIManager ui = set.AddComponent<UIManager>();
 		Transform s = set.transform;
 		ui.girlName = Ui.Text("girlName", s, "");
+		ui.girlName.gameObject.AddComponent<SensitiveWords>().nameinfo = ui.girlName;
 		ui.age = Ui.Text("age", s, "");
 		ui.date = Ui.Text("date", s, "");
 		ui.money = Ui.Text("money", s, "");
