@@ -87,9 +87,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
-			World.BeginAwakeBatch();
-			try { Attach(c, true); }
-			finally { World.EndAwakeBatch(); }
+			Attach(c, true);
 			return c;
 		}
 
