@@ -32,6 +32,10 @@ public static class Persistent
 		ncmb.AddComponent<NCMBClass>();
 		UnityEngine.Object.DontDestroyOnLoad(ncmb);
 
+		GameObject clothes = Ui.Node("ClothesManager", null);
+		clothes.AddComponent<ClothesManager>();
+		UnityEngine.Object.DontDestroyOnLoad(clothes);
+
 		GameObject analytics = Ui.Node("GoogleAnalytics", null);
 		analytics.AddComponent<GoogleAnalytics>();
 		UnityEngine.Object.DontDestroyOnLoad(analytics);

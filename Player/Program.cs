@@ -71,10 +71,13 @@ public static class Program
 		}
 	}
 
-	/// <summary>The component on the active object of that name that is drawn last (on top).</summary>
+	/// <summary>The component on the active object of that name (or PARENT/NAME, for one row of a list) that is drawn last (on top).</summary>
 	public static T Active<T>(string name) where T : Component
 	{
-		T found = World.AllActiveObjects().Where(go => go.name == name).Select(go => go.GetComponent<T>())
+		string[] path = name.Split('/');
+		T found = World.AllActiveObjects().Where(go => go.name == path[path.Length - 1]
+				&& (path.Length == 1 || go.transform.parent != null && go.transform.parent.name == path[0]))
+			.Select(go => go.GetComponent<T>())
 			.LastOrDefault(c => c != null);
 		if (found == null) throw new ArgumentException("no active " + typeof(T).Name + " named " + name);
 		return found;

@@ -43,6 +43,7 @@ public static class GameMainScene
 
 		GameObject review = Ui.Button("ReviewInfo", s, ui.OnClickReviewInfo).gameObject;
 		ui.reviewWindowPref = RoomPrefabs.ReviewWindow();
+		ui.kakinSelectWindowPref = KakinSelectWindowPrefab.Build();
 
 		GameObject clock = Ui.Image("Clock", s, "Main/clock").gameObject;
 		RealTimeClock time = clock.AddComponent<RealTimeClock>();
@@ -67,6 +68,6 @@ public static class GameMainScene
 		manager.loginBonusPref = RoomPrefabs.LoginBonus();
 
 		Ui.Node("MovieController", null, "MovieController");
-		Ui.Node("AdManager", null, "AdManager");
+		Ui.Node("AdManager", null, "AdManager").AddComponent<TapjoyManager>();
 	}
 }

@@ -87,6 +87,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
+			EmptySerializedLists(c);
 			World.BeginAwakeBatch();
 			try { Attach(c, true); }
 			finally { World.EndAwakeBatch(); }

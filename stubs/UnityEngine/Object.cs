@@ -154,6 +154,18 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>As Unity's serializer does for a new component: no serialized list or array of the game's fields stays null.</summary>
+		internal static void EmptySerializedLists(Component c)
+		{
+			foreach (FieldInfo f in SerializedFields(c.GetType(), false))
+			{
+				Type t = f.FieldType;
+				if (f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetValue(c) != null || !IsSerializable(t)) continue;
+				if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
+			}
+		}
+
 		static bool IsSerializable(Type t)
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
