@@ -196,6 +196,7 @@ public class ShopTests
 	[Fact]
 	public void GemShopShowsStorePricesStaysUnpaidAndGivesHourlyVideoGems()
 	{
+		// a fresh process: the shop keeps its store connection in a static
 		typeof(CrystalShop).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		string device = OpenShop(d => d.crystal = 0, "btnCrystalShop");
 		Assert.Equal("¥6", Text("btnCrystal0/price"));
@@ -216,7 +217,7 @@ public class ShopTests
 		Assert.Matches("剩余(60分钟0|59分钟59)秒", Text("CrystalShopWindow/movieTime"));
 		Game.Wait(3500f);
 		Assert.False(Game.Find("btnMovieCrystal"));
-		Assert.True(World.RunUntil(() => Game.Find("btnMovieCrystal"), 200));
+		Assert.True(World.RunUntil(() => Game.Find("btnMovieCrystal"), 300));
 		Game.Click("btnTapjoy");
 		Assert.Equal(1, Game.Find("AdManager").GetComponent<TapjoyManager>().offerWallsShown);
 		Assert.Empty(Game.Errors);

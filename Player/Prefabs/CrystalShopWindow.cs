@@ -23,11 +23,7 @@ public static class CrystalShopWindowPrefab
 		shop.loadFilter = Ui.Image("LoadFilter", w, "Kakin/load_filter").gameObject;
 		Ui.Text("Text", shop.loadFilter.transform, "通信中…");
 
-		GameObject reward = Ui.Prefab("CrystalRewardWindow");
-		CrystalRewardWindow rewardWindow = reward.AddComponent<CrystalRewardWindow>();
-		Ui.Text("Text", reward.transform, "获得了3个宝石！");
-		Ui.Button("CloseButton", reward.transform, rewardWindow.OnClickClose);
-		shop.crystalRewardWindow = reward;
+		shop.crystalRewardWindow = KakinSelectWindowPrefab.Notice<CrystalRewardWindow>("CrystalRewardWindow", "获得了3个宝石！", r => r.OnClickClose);
 		return window;
 	}
 

@@ -38,6 +38,7 @@ public static class KakinClothesWindowPrefab
 		Ui.Node("frameplace", b);
 		button.lockImg = Ui.Image("lock_place", b, null);
 		Ui.Image("lockMark", button.lockImg.transform, "Kakin/kakinWear_lock");
+		button.lockImg.gameObject.SetActive(false);
 
 		clothes.costumeAlert = Ui.Prefab("KakinClothesAlert");
 		KakinClothesAlert alert = clothes.costumeAlert.AddComponent<KakinClothesAlert>();

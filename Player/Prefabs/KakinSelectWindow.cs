@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using UnityEngine.Events;
 
 /// <summary>
 /// The shop menu (KakinSelectWindow) that the room's shop button opens: the item shop, reform,
@@ -8,7 +10,7 @@ public static class KakinSelectWindowPrefab
 {
 	public static GameObject Build()
 	{
-		GameObject networkOut = NetworkOutWindow();
+		GameObject networkOut = Notice<NetworkOutWindow>("NetworkOutWindow", "没有网络连接。\r\n请连接网络后再试。", w => w.CloseKakin);
 		GameObject gemShop = CrystalShopWindowPrefab.Build();
 		GameObject notEnough = CrystalShopWindowPrefab.NotEnoughCrystalWindow(gemShop);
 
@@ -27,13 +29,13 @@ public static class KakinSelectWindowPrefab
 		return window;
 	}
 
-	/// <summary>No network: closing the popup closes the shop.</summary>
-	static GameObject NetworkOutWindow()
+	/// <summary>A popup of one message and a close button (the network-out popup's closes the shop too).</summary>
+	public static GameObject Notice<T>(string name, string text, Func<T, UnityAction> close) where T : Component
 	{
-		GameObject popup = Ui.Prefab("NetworkOutWindow");
-		NetworkOutWindow window = popup.AddComponent<NetworkOutWindow>();
-		Ui.Text("Text", popup.transform, "没有网络连接。\r\n请连接网络后再试。");
-		Ui.Button("CloseButton", popup.transform, window.CloseKakin);
+		GameObject popup = Ui.Prefab(name);
+		T window = popup.AddComponent<T>();
+		Ui.Text("Text", popup.transform, text);
+		Ui.Button("CloseButton", popup.transform, close(window));
 		return popup;
 	}
 }

@@ -15,7 +15,7 @@ public static class KakinShopWindowPrefab
 		manager.buyAlert = Alert("BuyAlert", true);
 		manager.crystalNotEnoughWindow = notEnoughCrystalWindow;
 		manager.networkOutSet = networkOut;
-		manager.koukokuRestartWindow = RestartWindow();
+		manager.koukokuRestartWindow = KakinSelectWindowPrefab.Notice<KoukokuRestartWindow>("KoukokuRestartWindow", "感谢支持！\r\n重新启动游戏后广告会减少。", w => w.CloseWindow);
 		Ui.Image("bg", window.transform, "Kakin/kakinShop_bg");
 		Ui.Button("btnReturn", window.transform, manager.ReturnKakinselect);
 
@@ -50,15 +50,6 @@ public static class KakinShopWindowPrefab
 		alert.text = Ui.Text("Text", popup.transform, "");
 		if (ask) Ui.Button("YesButton", popup.transform, alert.BuyKakinItemOK);
 		Ui.Button(ask ? "NoButton" : "OKButton", popup.transform, alert.SelectNO);
-		return popup;
-	}
-
-	static GameObject RestartWindow()
-	{
-		GameObject popup = Ui.Prefab("KoukokuRestartWindow");
-		KoukokuRestartWindow window = popup.AddComponent<KoukokuRestartWindow>();
-		Ui.Text("Text", popup.transform, "感谢支持！\r\n重新启动游戏后广告会减少。");
-		Ui.Button("CloseButton", popup.transform, window.CloseWindow);
 		return popup;
 	}
 }
