@@ -11,5 +11,6 @@ public static class Scenes
 		World.RegisterScene("Loading", LoadingScene.Build);
 		World.RegisterScene("Opening", OpeningScene.Build);
 		World.RegisterScene("NameMaking", NameMakingScene.Build);
+		CrystalShopWindowPrefab.ListProducts();
 	}
 }
