@@ -128,19 +128,11 @@ public class ShopTests
 		Assert.Empty(Game.Errors);
 	}
 
-	/// <summary>The clothes list as the game server sends it: costumeNo, name, shop icon, album icon, gems, eventNo (999999 = none).</summary>
-	static void ClothesList(GameData d)
-	{
-		d.clothesDataList = new[] { "0,默认,shop_0,album_0,0,999999", "1,哥特萝莉,shop_1,album_1,20,999999", "2,制服,shop_2,album_2,30,1", "3,和服,shop_3,album_3,40,2" }
-			.Select(row => new ClothesData(row.Split(','))).ToList();
-		ClothesManager.Instance.StartCoroutine(ClothesManager.Instance.InitClothesData());
-	}
-
 	[Fact]
 	public void ClothesAreBoughtWithGemsAndSetOnTheDaughter()
 	{
-		string device = OpenShop(d => { d.crystal = 25; ClothesList(d); }, "btnClothes");
-		Assert.Equal(4, Game.Find("scrollPlace").transform.childCount);
+		string device = OpenShop(d => d.crystal = 25, "btnClothes");
+		Assert.Equal(9, Game.Find("scrollPlace").transform.childCount);
 		Game.Click("BgSelectSet_1/costumeBtn");
 		Game.Wait(0.6f);
 		Assert.Equal("20", Text("priceSet/crystalNum"));
@@ -162,7 +154,6 @@ public class ShopTests
 	{
 		OpenShop(d => {
 			d.crystal = 20;
-			ClothesList(d);
 			ItemController items = Game.Find("GameData").GetComponent<ItemController>();
 			foreach (int cd in new[] { 81, 81, 81, 82, 83 }) items.LootItemToBag(new SaveData.MyItemData { itemDetail = items.GetItemData(cd - 1) });
 			d.useEventMaterial[2] = new[] { 3, 3, 3 };
