@@ -3,11 +3,13 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// The console player: loads Title, runs frames, prints the Debug lines, and reads commands, one a
-/// line: click NAME, type NAME TEXT, key CODE, wait SECONDS, show, quit.
+/// line: click NAME, type NAME TEXT, hold NAME SECONDS, key CODE, wait SECONDS, show, quit. NAME#N
+/// names the N-th active object of that name (in screen order).
 /// </summary>
 public static class Program
 {
@@ -52,6 +54,9 @@ public static class Program
 				Active<InputField>(name).text = parts.Length > 2 ? parts[2] : "";
 				World.Frame();
 				break;
+			case "hold":
+				Hold(name, float.Parse(parts[2], CultureInfo.InvariantCulture));
+				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), name));
 				World.Frame();
@@ -66,18 +71,31 @@ public static class Program
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("commands: click NAME, type NAME TEXT, key CODE, wait SECONDS, show, quit");
+				Console.WriteLine("commands: click NAME, type NAME TEXT, hold NAME SECONDS, key CODE, wait SECONDS, show, quit");
 				break;
 		}
 	}
 
-	/// <summary>The component on the active object of that name that is drawn last (on top).</summary>
+	/// <summary>The component on the active object of that name that is drawn last (on top), or on the N-th for NAME#N.</summary>
 	public static T Active<T>(string name) where T : Component
 	{
-		T found = World.AllActiveObjects().Where(go => go.name == name).Select(go => go.GetComponent<T>())
-			.LastOrDefault(c => c != null);
+		int hash = name.LastIndexOf('#'), n;
+		if (hash <= 0 || !int.TryParse(name.Substring(hash + 1), out n)) n = 0;
+		else name = name.Substring(0, hash);
+		T[] all = World.AllActiveObjects().Where(go => go.name == name).Select(go => go.GetComponent<T>()).Where(c => c != null).ToArray();
+		T found = n == 0 ? all.LastOrDefault() : all.ElementAtOrDefault(n - 1);
 		if (found == null) throw new ArgumentException("no active " + typeof(T).Name + " named " + name);
 		return found;
+	}
+
+	/// <summary>A long press: the pointer goes down on the object NAME, stays for the seconds, and goes up.</summary>
+	public static void Hold(string name, float seconds)
+	{
+		EventTrigger trigger = Active<EventTrigger>(name);
+		trigger.OnPointerDown(new PointerEventData());
+		World.RunFor(seconds);
+		trigger.OnPointerUp(new PointerEventData());
+		World.Frame();
 	}
 
 	static string Alpha(Graphic g)

@@ -17,6 +17,8 @@ public class GameManager : MonoBehaviour {
 	public GameObject loginBonusPref;
 	//レビュー誘導ボタン
 	public GameObject reviewInfo;
+	//チュートリアルのプレハブ
+	public GameObject tutorialSetPref;
 
 	void Start () {
 		gameData = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
@@ -38,6 +40,33 @@ public class GameManager : MonoBehaviour {
 
 		//ログインボーナス（閉じるとFadeStartFilterが呼ばれる）
 		Instantiate(loginBonusPref);
+
+		//チュートリアル（tutoFlg_advの間）
+		if (gameData.saveData.tutoFlg_adv) {
+			GameObject tutorial = Instantiate(tutorialSetPref, GameObject.Find("Set_UI").transform, false);
+			tutorial.name = "TutorialSet";
+		}
+	}
+
+	/// <summary>
+	/// 月末（スケジュール実行の終わり）：スケジュールからスモールイベントのリストを作り、イベント判定
+	/// </summary>
+	public void EndMonth() {
+		EventController eventController = GetComponent<EventController>();
+		//スケジュール画面がないので基礎イベントのみ
+		eventController.CreateSmallEventList(new ScheduleDatas.Param[0]);
+		eventController.JudgeEvent();
+	}
+
+	/// <summary>
+	/// 時間経過：翌月へ、誕生月なら年齢+1、セーブ
+	/// </summary>
+	public void PassTime() {
+		gameData.TowardMonth();
+		if (gameData.month == gameData.activeGirl.birthMonth) {
+			gameData.activeGirl.age++;
+		}
+		gameData.Save();
 	}
 
 	/// <summary>

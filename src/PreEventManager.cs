@@ -46,6 +46,7 @@ public class PreEventManager : MonoBehaviour {
 	}
 
 	public void PreEventNoSelectAlert(){
+		eventparam = null;
 		var preEventAlertUi = Instantiate (preEventgAlert);
 		preEventAlertUi.transform.SetParent (GameObject.Find ("ui_popup_place").transform, false);
 		preEventAlertUi.SendMessage ("SetNotSelectEvent");

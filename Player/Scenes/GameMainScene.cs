@@ -43,6 +43,7 @@ public static class GameMainScene
 
 		GameObject review = Ui.Button("ReviewInfo", s, ui.OnClickReviewInfo).gameObject;
 		ui.reviewWindowPref = RoomPrefabs.ReviewWindow();
+		ui.presentWindowPref = PresentWindowPrefab.Build();
 
 		GameObject clock = Ui.Image("Clock", s, "Main/clock").gameObject;
 		RealTimeClock time = clock.AddComponent<RealTimeClock>();
@@ -65,6 +66,15 @@ public static class GameMainScene
 		manager.reviewInfo = review;
 		manager.toastPref = RoomPrefabs.Toast();
 		manager.loginBonusPref = RoomPrefabs.LoginBonus();
+
+		// The month's end and its events; the tutorial; the event debug list.
+		manager.tutorialSetPref = Tutorial.Build();
+		EventController events = managerObj.AddComponent<EventController>();
+		events.eventData = Resources.Load<EventData>("EventData");
+		events.eventSet = EventWindow.Build();
+		events.preEndingEventSet = EventWindow.PreEvent();
+		Ui.Text("Text", Ui.Button("btnMonthEnd", s, manager.EndMonth).transform, "月末");
+		EventDebugPrefab.Build(s);
 
 		Ui.Node("MovieController", null, "MovieController");
 		Ui.Node("AdManager", null, "AdManager");

@@ -1,6 +1,6 @@
 // Stand-ins for Unity's UI (Graphic, Image, Text, Button, InputField, Slider), UnityEvent with
 // persistent (inspector) listeners that Instantiate remaps, the editor's UnityEventTools that wires
-// them, and SceneManager.
+// them, EventTrigger (pointer down/up entries), and SceneManager.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -84,6 +84,7 @@ namespace UnityEditor.Events
 	{
 		public static void AddPersistentListener(UnityEvent ev, UnityAction call) { Add(ev, call, null); }
 		public static void AddPersistentListener<T0>(UnityEvent<T0> ev, UnityAction<T0> call) { Add(ev, call, null); }
+		public static void AddVoidPersistentListener(UnityEventBase ev, UnityAction call) { Add(ev, call, new object[0]); }
 		public static void AddIntPersistentListener(UnityEventBase ev, UnityAction<int> call, int argument) { Add(ev, call, new object[] { argument }); }
 		public static void AddStringPersistentListener(UnityEventBase ev, UnityAction<string> call, string argument) { Add(ev, call, new object[] { argument }); }
 		public static void AddObjectPersistentListener<T>(UnityEventBase ev, UnityAction<T> call, T argument) where T : UnityEngine.Object { Add(ev, call, new object[] { argument }); }
@@ -107,6 +108,25 @@ namespace UnityEngine.EventSystems
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+
+	public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+
+	/// <summary>Runs the callbacks of its entries when the pointer goes down or up on its object.</summary>
+	public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+	{
+		[Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
+		[Serializable] public class Entry { public EventTriggerType eventID; public TriggerEvent callback = new TriggerEvent(); }
+
+		public List<Entry> triggers = new List<Entry>();
+
+		public void OnPointerDown(PointerEventData eventData) { Run(EventTriggerType.PointerDown, eventData); }
+		public void OnPointerUp(PointerEventData eventData) { Run(EventTriggerType.PointerUp, eventData); }
+
+		void Run(EventTriggerType id, BaseEventData eventData)
+		{
+			foreach (Entry entry in triggers.ToList()) if (entry.eventID == id) entry.callback.Invoke(eventData);
+		}
+	}
 }
 
 namespace UnityEngine.UI

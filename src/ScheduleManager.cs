@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// スケジュール画面の管理クラス（この版ではTutorialScheduleButtonのフィールドの型のみ）
+/// </summary>
+public class ScheduleManager : MonoBehaviour {
+}
