@@ -47,10 +47,8 @@ public static class EventWindow
 
 	static GameObject Battle()
 	{
-		GameObject battle = Ui.Prefab("EventBattle");
-		battle.tag = "EventBattle";
+		GameObject battle = Stage("EventBattle", "event_bg_battle");
 		EventBattleManager manager = battle.AddComponent<EventBattleManager>();
-		Ui.Image("battleBg", battle.transform, "Event/BackGround/event_bg_battle");
 		manager.enemyName = Ui.Text("enemyName", battle.transform, "");
 		manager.score = Ui.Text("score", battle.transform, "");
 		return battle;
@@ -58,12 +56,18 @@ public static class EventWindow
 
 	static GameObject Dance()
 	{
-		GameObject dance = Ui.Prefab("EventDance");
-		dance.tag = "EventDance";
-		EventDanceManager manager = dance.AddComponent<EventDanceManager>();
-		Ui.Image("danceBg", dance.transform, "Event/BackGround/event_bg_dance");
-		manager.total = Ui.Text("total", dance.transform, "");
+		GameObject dance = Stage("EventDance", "event_bg_dance");
+		dance.AddComponent<EventDanceManager>().total = Ui.Text("total", dance.transform, "");
 		return dance;
+	}
+
+	/// <summary>A battle or dance set: tagged with its name, over its background.</summary>
+	static GameObject Stage(string name, string background)
+	{
+		GameObject set = Ui.Prefab(name);
+		set.tag = name;
+		Ui.Image("background", set.transform, "Event/BackGround/" + background);
+		return set;
 	}
 
 	/// <summary>The birthday's present list: gold and item rows, the pager, the shared present alert.</summary>
