@@ -12,5 +12,6 @@ public static class Scenes
 		World.RegisterScene("Opening", OpeningScene.Build);
 		World.RegisterScene("NameMaking", NameMakingScene.Build);
 		CrystalShopWindowPrefab.ListProducts();
+		World.RegisterResource("Event/Prefabs/flash", EventWindow.Flash);
 	}
 }
