@@ -11,6 +11,7 @@ public class OptionTests
 	{
 		string device = Game.NewDevice();
 		Game.Load("Title");
+		Game.Data.saveData.tutoFlg_adv = false;
 		Game.Load("GameMain");
 		Game.Click("btnOption");
 		return device;
