@@ -29,28 +29,19 @@ public static class Persistent
 		manager.Voice = new AudioClip[0];
 		sound.AddComponent<VoiceManager>();
 
-		GameObject ncmb = Ui.Node("NCMBManager", null, "NCMBManager");
-		ncmb.AddComponent<NCMBClass>();
-		UnityEngine.Object.DontDestroyOnLoad(ncmb);
-
-		GameObject clothes = Ui.Node("ClothesManager", null);
-		clothes.AddComponent<ClothesManager>();
-		UnityEngine.Object.DontDestroyOnLoad(clothes);
-
-		GameObject analytics = Ui.Node("GoogleAnalytics", null);
-		analytics.AddComponent<GoogleAnalytics>();
-		UnityEngine.Object.DontDestroyOnLoad(analytics);
-
+		Kept<NCMBClass>("NCMBManager").tag = "NCMBManager";
+		Kept<GoogleAnalytics>("GoogleAnalytics");
 		Kept<ServerTime>("ServerTime");
 		Kept<ClothesManager>("ClothesManager");
 		Kept<PostHttp>("PostHttp");
 	}
 
-	static void Kept<T>(string name) where T : Component
+	static GameObject Kept<T>(string name) where T : Component
 	{
 		GameObject go = Ui.Node(name, null);
 		go.AddComponent<T>();
 		UnityEngine.Object.DontDestroyOnLoad(go);
+		return go;
 	}
 
 	static AudioClip[] Clips(string folder, string[] names)
