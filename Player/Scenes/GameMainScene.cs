@@ -44,6 +44,8 @@ public static class GameMainScene
 		GameObject review = Ui.Button("ReviewInfo", s, ui.OnClickReviewInfo).gameObject;
 		ui.reviewWindowPref = RoomPrefabs.ReviewWindow();
 
+		ui.albumWindowPref = AlbumWindowPrefab.Build();
+
 		GameObject clock = Ui.Image("Clock", s, "Main/clock").gameObject;
 		RealTimeClock time = clock.AddComponent<RealTimeClock>();
 		time.showSecondsHand = false;
