@@ -12,14 +12,7 @@ public static class Persistent
 	{
 		if (GameObject.Find("GameData") != null) return;
 
-		GameObject game = Ui.Node("GameData", null, "GameData");
-		game.AddComponent<FileController>();
-		game.AddComponent<GameData>();
-		ItemController items = game.AddComponent<ItemController>();
-		items.itemData = Resources.Load<ItemData>("ItemData");
-		items.clothEventData = Resources.Load<ClothEventData>("ClothEventData");
-		items.clothEventTran = Resources.Load<ClothEventTran>("ClothEventTran");
-		game.AddComponent<LocalizeData>();
+		AddGameData(Ui.Node("GameData", null, "GameData"));
 
 		GameObject sound = Ui.Node("SoundManager", null, "SoundManager");
 		SoundManager manager = sound.AddComponent<SoundManager>();
@@ -42,5 +35,18 @@ public static class Persistent
 		AudioClip[] clips = new AudioClip[names.Length];
 		for (int i = 0; i < names.Length; i++) clips[i] = Resources.Load<AudioClip>(folder + names[i]);
 		return clips;
+	}
+
+	/// <summary>The GameData object's components (also the DebugScene's gameData prefab).</summary>
+	public static GameObject AddGameData(GameObject game)
+	{
+		game.AddComponent<FileController>();
+		game.AddComponent<GameData>();
+		ItemController items = game.AddComponent<ItemController>();
+		items.itemData = Resources.Load<ItemData>("ItemData");
+		items.clothEventData = Resources.Load<ClothEventData>("ClothEventData");
+		items.clothEventTran = Resources.Load<ClothEventTran>("ClothEventTran");
+		game.AddComponent<LocalizeData>();
+		return game;
 	}
 }

@@ -8,5 +8,6 @@ public static class Scenes
 		World.RegisterScene("Title", TitleScene.Build);
 		World.RegisterScene("GameMain", GameMainScene.Build);
 		Chara.Register();
+		World.RegisterScene("DebugScene", DebugScene.Build);
 	}
 }

@@ -10,8 +10,6 @@ using Xunit;
 /// <summary>Drives the game as a player does: a clean world, scenes through the start program's setup, buttons, frames.</summary>
 public static class Game
 {
-	static bool registered;
-
 	/// <summary>A clean world with its own persistentDataPath (a new "device") and a seeded Random.</summary>
 	public static string NewDevice(int seed = 1)
 	{
@@ -20,11 +18,11 @@ public static class Game
 		return dir;
 	}
 
-	/// <summary>The program started again on the same device: the world is new, the files stay.</summary>
+	/// <summary>The program started again on the same device: the world and its scenes are new (a test's placeholder scenes go), the files stay.</summary>
 	public static void Restart(string dir, int seed = 1)
 	{
 		World.Reset(dir, seed);
-		if (!registered) { Scenes.Register(); registered = true; }
+		Scenes.Register();
 	}
 
 	public static void Load(string scene)
