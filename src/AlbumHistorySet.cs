@@ -153,10 +153,13 @@ public class AlbumHistorySet : MonoBehaviour {
 
     void DestroyHistoryPlace() {
         //前回リストを削除
+        // Hidden at once, so GameObject.Find in MakeTargetList sees the new rows of the same names.
         foreach (Transform child in historyPlace1.transform) {
+            child.gameObject.SetActive(false);
             Destroy(child.gameObject);
         }
         foreach (Transform child in historyPlace2.transform) {
+            child.gameObject.SetActive(false);
             Destroy(child.gameObject);
         }
     }

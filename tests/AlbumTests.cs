@@ -224,4 +224,13 @@ public class AlbumTests
 		Assert.True(framed("historyList_0011"));
 		Assert.Empty(Game.Errors);
 	}
+
+	[Fact]
+	public void RebuildingTheOnlyHistoryPageKeepsTheChosenDaughterFramed()
+	{
+		OpenAlbum(d => { });
+		Game.Click("tabHistory");
+		Game.Click("btnHistoryBack");
+		Assert.True(Game.Find("historyList_0000/selectFrame").GetComponent<Image>().enabled);
+	}
 }
