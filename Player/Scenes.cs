@@ -13,5 +13,6 @@ public static class Scenes
 		World.RegisterScene("NameMaking", NameMakingScene.Build);
 		CrystalShopWindowPrefab.ListProducts();
 		World.RegisterResource("Event/Prefabs/flash", EventWindow.Flash);
+		World.RegisterScene("DebugScene", DebugScene.Build);
 	}
 }

@@ -50,6 +50,8 @@ public static class GameMainScene
 		ui.kakinSelectWindowPref = KakinSelectWindowPrefab.Build();
 		ui.presentWindowPref = PresentWindowPrefab.Build();
 
+		ui.albumWindowPref = AlbumWindowPrefab.Build();
+
 		GameObject clock = Ui.Image("Clock", s, "Main/clock").gameObject;
 		RealTimeClock time = clock.AddComponent<RealTimeClock>();
 		time.showSecondsHand = false;
