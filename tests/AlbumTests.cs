@@ -11,6 +11,7 @@ public class AlbumTests
 	{
 		string device = Game.NewDevice();
 		Game.Load("Title");
+		Game.Data.saveData.tutoFlg_adv = false;
 		before(Game.Data);
 		Game.Load("GameMain");
 		Game.Click("btnAlbum");
@@ -120,7 +121,7 @@ public class AlbumTests
 		Assert.True(Game.Find("NotEnoughCrystalWindow"));
 		Assert.Equal(2, Game.Data.crystal);
 		Assert.False(Game.Data.endingHint[18]);
-		Game.Click("btnNotEnoughClose");
+		Game.Click("NoButton");
 
 		Game.Click("btnPrevEnding");
 		Game.Click("btnPrevEnding");

@@ -163,11 +163,7 @@ public static class AlbumWindowPrefab
 		Ui.Button("btnHintClose", unlock.buttonSet2.transform, unlock.OnClickNo);
 		unlock.buttonSet2.SetActive(false);
 
-		GameObject notEnough = Ui.Prefab("NotEnoughCrystalWindow");
-		NotEnoughCrystalWindow notEnoughWindow = notEnough.AddComponent<NotEnoughCrystalWindow>();
-		Ui.Text("Text", notEnough.transform, "宝石不足。");
-		Ui.Button("btnNotEnoughClose", notEnough.transform, notEnoughWindow.OnClickClose);
-		unlock.notEnoughCrystalWindow = notEnough;
+		unlock.notEnoughCrystalWindow = CrystalShopWindowPrefab.NotEnoughCrystalWindow(CrystalShopWindowPrefab.Build());
 		return window;
 	}
 
