@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The objects that live across scenes, made once as the first scene would and kept by
 /// DontDestroyOnLoad: GameData (with FileController, ItemController, LocalizeData), the
-/// SoundManager object (with VoiceManager) and the analytics object.
+/// SoundManager object (with VoiceManager), the analytics object and ServerTime.
 /// </summary>
 public static class Persistent
 {
@@ -31,6 +31,10 @@ public static class Persistent
 		GameObject ncmb = Ui.Node("NCMBManager", null, "NCMBManager");
 		ncmb.AddComponent<NCMBClass>();
 		UnityEngine.Object.DontDestroyOnLoad(ncmb);
+
+		GameObject serverTime = Ui.Node("ServerTime", null);
+		serverTime.AddComponent<ServerTime>();
+		UnityEngine.Object.DontDestroyOnLoad(serverTime);
 
 		GameObject analytics = Ui.Node("GoogleAnalytics", null);
 		analytics.AddComponent<GoogleAnalytics>();

@@ -16,5 +16,6 @@ public class AdvPartyData : ScriptableObject
 	[System.SerializableAttribute]
 	public class Param
 	{
+		public string party_name;
 	}
 }

@@ -64,7 +64,7 @@ public class AdventureResult : MonoBehaviour
 	/// <description>
 	/// 一定回数ごとにゲーム終了時に広告表示させる
 	/// </description>
-    private int gameCount;
+    private static int gameCount;
 
 	/// <summary>
 	/// アドベンチャーの結果
@@ -207,7 +207,6 @@ public class AdventureResult : MonoBehaviour
 		} 
 		// チュートリアル進行中でなければ一定回数ごとにインステを表示させ、ビデオリワード広告を表示させる
 		else {
-            // gameCount is an instance field, so it resets whenever this window is recreated.
             gameCount++;
             Debug.Log((gameCount + "hdaidhiwadjawidjwaihfoiashdilawjdlkawdjkawlkjdilsjfoilsadmiawod"));
             // Shows an interstitial when the count equals InstCounter exactly, then resets the

@@ -27,6 +27,7 @@ public class GameManager : MonoBehaviour {
 		Instantiate(Resources.Load<GameObject>(Constant.CHARA_PREFAB + "chara" + gameData.activeGirl.step));
 
 		reviewInfo.SetActive(!gameData.systemData.GetReviewFlg());
+		ChangeBtnAdvToCharge();
 
 		//初回起動終了
 		if (gameData.saveData.firstFlg) {
@@ -47,6 +48,13 @@ public class GameManager : MonoBehaviour {
 	public void ShowToast(string message) {
 		GameObject toast = Instantiate(toastPref);
 		toast.GetComponent<ToastMessage>().SetMessage(message);
+	}
+
+	/// <summary>
+	/// 冒険がチャージ中なら冒険ボタンをチャージ表示にする(残り時間はUIManagerが表示する)
+	/// </summary>
+	public void ChangeBtnAdvToCharge() {
+		GameObject.FindGameObjectWithTag("UI").GetComponent<UIManager>().btnAdvTime.enabled = !gameData.advAvailableFlg;
 	}
 
 	/// <summary>

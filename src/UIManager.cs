@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System;
 
 /// <summary>
 /// メイン画面のUI管理クラス
@@ -18,6 +19,7 @@ public class UIManager : MonoBehaviour {
 
 	//冒険のチャージ時間ボタン（チャージ中のみ有効）
 	public Button btnAdvTime;
+	public Text advTime;
 
 	//メニューから開くウィンドウのプレハブ
 	public GameObject albumWindowPref;
@@ -27,6 +29,11 @@ public class UIManager : MonoBehaviour {
 	public GameObject kakinSelectWindowPref;
 	public GameObject presentWindowPref;
 	public GameObject reviewWindowPref;
+
+	//動画リワードのボタン・ウィンドウのプレハブ
+	public GameObject advRewardButtonPref;
+	public GameObject advRewardWindowPref;
+	public GameObject goldRewardWindowPref;
 
 	void Awake () {
 		gameData = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
@@ -39,6 +46,24 @@ public class UIManager : MonoBehaviour {
 		girlName.text = gameData.activeGirl.name;
 		age.text = gameData.activeGirl.age + "岁";
 		hart.text = gameData.activeGirl.hart.ToString();
+
+		if (btnAdvTime.enabled) {
+			ShowAdvChargeTime();
+		}
+	}
+
+	/// <summary>
+	/// 冒険のチャージ残り時間を表示し、終わったら冒険できるようにする
+	/// </summary>
+	private void ShowAdvChargeTime() {
+		TimeSpan rest = gameData.advLastDate.AddSeconds(Constant.ADV_CHARGE_TIME) - DateTime.Now;
+		if (gameData.advAvailableFlg || rest.Ticks <= 0) {
+			gameData.advAvailableFlg = true;
+			btnAdvTime.enabled = false;
+			advTime.text = string.Empty;
+		} else {
+			advTime.text = ((int)rest.TotalMinutes).ToString("00") + ":" + rest.Seconds.ToString("00");
+		}
 	}
 
 	/// <summary>
@@ -112,5 +137,28 @@ public class UIManager : MonoBehaviour {
 		} else {
 			Instantiate(windowPref, GameObject.Find("ui_window_place").transform, false);
 		}
+	}
+
+	/// <summary>
+	/// 冒険のリワード動画ボタンを出す
+	/// </summary>
+	public void ShowMovieReward_Adventure() {
+		if (!GameObject.Find("AdvRewardButton")) {
+			Instantiate(advRewardButtonPref);
+		}
+	}
+
+	/// <summary>
+	/// 冒険のリワード動画ボタン
+	/// </summary>
+	public void OnClickAdvRewardButton() {
+		Instantiate(advRewardWindowPref);
+	}
+
+	/// <summary>
+	/// ゴールドのリワード動画ボタン
+	/// </summary>
+	public void OnClickGoldRewardButton() {
+		Instantiate(goldRewardWindowPref);
 	}
 }

@@ -22,7 +22,7 @@ public static class GameMainScene
 		ui.hart = Ui.Text("hart", s, "");
 		ui.btnAdvTime = Ui.Button("btnAdvTime", s, null);
 		ui.btnAdvTime.enabled = false;
-		Ui.Text("advTime", ui.btnAdvTime.transform, "");
+		ui.advTime = Ui.Text("advTime", ui.btnAdvTime.transform, "");
 
 		Ui.Button("btnAdventure", s, ui.Click_Menu5);
 		Ui.Button("btnItem", s, ui.Click_Menu6);
@@ -43,6 +43,8 @@ public static class GameMainScene
 
 		GameObject review = Ui.Button("ReviewInfo", s, ui.OnClickReviewInfo).gameObject;
 		ui.reviewWindowPref = RoomPrefabs.ReviewWindow();
+		ui.adventureWindowPref = AdventurePrefabs.AdventureWindow();
+		RewardPrefabs.Build(ui);
 
 		GameObject clock = Ui.Image("Clock", s, "Main/clock").gameObject;
 		RealTimeClock time = clock.AddComponent<RealTimeClock>();
@@ -65,8 +67,9 @@ public static class GameMainScene
 		manager.reviewInfo = review;
 		manager.toastPref = RoomPrefabs.Toast();
 		manager.loginBonusPref = RoomPrefabs.LoginBonus();
+		managerObj.AddComponent<AdventureParty>().advPtData = Resources.Load<AdvPartyData>("AdvPartyData");
 
-		Ui.Node("MovieController", null, "MovieController");
+		Ui.Node("MovieController", null, "MovieController").AddComponent<RewardMovieManager>();
 		Ui.Node("AdManager", null, "AdManager");
 	}
 }
