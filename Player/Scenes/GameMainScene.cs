@@ -23,7 +23,7 @@ public static class GameMainScene
 		ui.hart = Ui.Text("hart", s, "");
 		ui.btnAdvTime = Ui.Button("btnAdvTime", s, null);
 		ui.btnAdvTime.enabled = false;
-		Ui.Text("advTime", ui.btnAdvTime.transform, "");
+		ui.advTime = Ui.Text("advTime", ui.btnAdvTime.transform, "");
 
 		Ui.Button("btnAdventure", s, ui.Click_Menu5);
 		Ui.Button("btnItem", s, ui.Click_Menu6);
@@ -51,6 +51,8 @@ public static class GameMainScene
 		ui.presentWindowPref = PresentWindowPrefab.Build();
 
 		ui.albumWindowPref = AlbumWindowPrefab.Build();
+		ui.adventureWindowPref = AdventurePrefabs.AdventureWindow();
+		RewardPrefabs.Build(ui);
 
 		GameObject clock = Ui.Image("Clock", s, "Main/clock").gameObject;
 		RealTimeClock time = clock.AddComponent<RealTimeClock>();
@@ -73,6 +75,7 @@ public static class GameMainScene
 		manager.reviewInfo = review;
 		manager.toastPref = RoomPrefabs.Toast();
 		manager.loginBonusPref = RoomPrefabs.LoginBonus();
+		managerObj.AddComponent<AdventureParty>().advPtData = Resources.Load<AdvPartyData>("AdvPartyData");
 
 		// The month's end and its events; the tutorial; the event debug list.
 		manager.tutorialSetPref = Tutorial.Build();
@@ -83,7 +86,7 @@ public static class GameMainScene
 		Ui.Text("Text", Ui.Button("btnMonthEnd", s, manager.EndMonth).transform, "月末");
 		EventDebugPrefab.Build(s);
 
-		Ui.Node("MovieController", null, "MovieController");
+		Ui.Node("MovieController", null, "MovieController").AddComponent<RewardMovieManager>();
 		Ui.Node("AdManager", null, "AdManager").AddComponent<TapjoyManager>();
 	}
 }
