@@ -1,18 +1,5 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
-public class CharaFaceData : ScriptableObject
+public class CharaFaceData : SheetData<CharaFaceData.Param>
 {
-	public List<Sheet> sheets = new List<Sheet> ();
-
-	[System.SerializableAttribute]
-	public class Sheet
-	{
-		public string name = string.Empty;
-		public List<Param> list = new List<Param>();
-	}
-
 	[System.SerializableAttribute]
 	public class Param
 	{
