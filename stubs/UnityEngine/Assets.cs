@@ -13,14 +13,10 @@ namespace UnityEngine
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
 	}
 
-	public class Texture : Object
+	public class Texture2D : Object
 	{
-		public int width { get; set; }
-		public int height { get; set; }
-	}
-
-	public class Texture2D : Texture
-	{
+		public int width { get; private set; }
+		public int height { get; private set; }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
@@ -77,7 +73,7 @@ namespace UnityEngine
 				}
 			}
 			else if (type == typeof(Sprite) || type == typeof(Object)) asset = Sprite.Create(Placeholder(path), new Rect(0, 0, 1, 1), Vector2.zero);
-			else if (type == typeof(Texture2D) || type == typeof(Texture)) asset = Placeholder(path);
+			else if (type == typeof(Texture2D)) asset = Placeholder(path);
 			else if (type == typeof(AudioClip)) asset = new AudioClip { name = path, length = PlaceholderClipLength };
 			else if (type == typeof(TextAsset))
 			{
@@ -100,7 +96,6 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public bool mute { get; set; }
 		public float volume { get; set; } = 1f;
-		public bool playOnAwake { get; set; }
 
 		public bool isPlaying
 		{
@@ -113,8 +108,6 @@ namespace UnityEngine
 
 		public void Play() { if (clip != null) startedAt = Time.time; }
 		public void Stop() { startedAt = -1f; }
-		public void Pause() { startedAt = -1f; }
-		public void PlayOneShot(AudioClip c) { clip = c; Play(); }
 	}
 
 	public class Animator : Behaviour
@@ -122,10 +115,6 @@ namespace UnityEngine
 		/// <summary>The triggers set so far, in order.</summary>
 		[NonSerialized] public List<string> Triggers = new List<string>();
 		public void SetTrigger(string name) { Triggers.Add(name); }
-		public void ResetTrigger(string name) { }
-		public void SetBool(string name, bool value) { }
-		public void SetInteger(string name, int value) { }
-		public void Play(string stateName) { Triggers.Add(stateName); }
 	}
 
 	public class ParticleSystem : Component
@@ -134,14 +123,11 @@ namespace UnityEngine
 		/// <summary>Seconds that one play lasts.</summary>
 		public float duration = 1f;
 		public void Play() { startedAt = Time.time; }
-		public void Stop() { startedAt = -1f; }
-		public bool isPlaying { get { return IsAlive(); } }
 		public bool IsAlive() { return startedAt >= 0 && Time.time < startedAt + duration; }
 	}
 
 	public class Renderer : Component
 	{
 		public Material[] materials = new Material[0];
-		public Material material { get { return materials.FirstOrDefault(); } }
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
@@ -48,8 +47,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -67,8 +64,6 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 
-		public Transform GetChild(int index) { return children[index]; }
-
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 position
@@ -82,10 +77,8 @@ namespace UnityEngine
 		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 
 		public void Rotate(float x, float y, float z) { localRotation = Quaternion.Euler(localRotation.eulerAngles + new Vector3(x, y, z)); }
-		public void Rotate(Vector3 euler) { Rotate(euler.x, euler.y, euler.z); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -106,11 +99,6 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 		}
 
-		public void SetAsLastSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Add(this); } }
-		public void SetAsFirstSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Insert(0, this); } }
-		public void SetSiblingIndex(int index) { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Insert(Math.Min(index, parentValue.children.Count), this); } }
-		public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
-
 		/// <summary>A direct child by name, or a path "a/b" below this one; inactive children count.</summary>
 		public Transform Find(string n)
 		{
@@ -122,12 +110,6 @@ namespace UnityEngine
 			}
 			return cur;
 		}
-
-		public Transform FindChild(string n) { return Find(n); }
-
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
-
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
 	}
 
 	public class RectTransform : Transform
@@ -135,16 +117,7 @@ namespace UnityEngine
 		internal Vector2 offsetMinValue, offsetMaxValue;
 		public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector2 anchorMin { get; set; }
-		public Vector2 anchorMax { get; set; }
-		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 offsetMin { get { return offsetMinValue; } set { offsetMinValue = value; } }
 		public Vector2 offsetMax { get { return offsetMaxValue; } set { offsetMaxValue = value; } }
-		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
-		public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size)
-		{
-			sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-		}
-		public enum Axis { Horizontal, Vertical }
 	}
 }

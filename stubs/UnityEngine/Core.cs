@@ -11,13 +11,9 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get { return deltaTime; } }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeSinceLevelLoad { get { return time; } }
-		public static float timeScale { get; set; }
 		public static int frameCount { get { return World.FrameCount; } }
 
-		internal static void Reset() { time = 0; deltaTime = 0; timeScale = 1; }
+		internal static void Reset() { time = 0; deltaTime = 0; }
 
 		internal static void Advance()
 		{
@@ -45,12 +41,9 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { World.Log("Log", Convert.ToString(message)); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { World.Log("Warning", Convert.ToString(message)); }
 		public static void LogError(object message) { World.Log("Error", Convert.ToString(message)); }
 		public static void LogException(Exception e) { World.Log("Exception", e.ToString()); }
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
 	}
 
 	public static class Input
@@ -61,7 +54,6 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { down.Add(key); }
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 
 		internal static void Reset() { down.Clear(); }
 		internal static void EndFrame() { down.Clear(); }
@@ -92,8 +84,6 @@ namespace UnityEngine
 		public static string version { get { return Setting("UNITY_APP_VERSION", "1.0.0"); } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 
 		/// <summary>Reachable unless the setting UNITY_REACHABILITY (or a test) says "offline".</summary>
 		public static NetworkReachability internetReachability
@@ -144,10 +134,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return 640; } }
-		public static int height { get { return 1136; } }
 		public static ScreenOrientation orientation { get; set; }
-		public static int sleepTimeout { get; set; }
 	}
 
 	public static class QualitySettings
@@ -240,14 +227,4 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 	}
 
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }

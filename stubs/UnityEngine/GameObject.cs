@@ -100,12 +100,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -132,8 +126,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, found);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public static GameObject Find(string name)
 		{
 			string[] path = name.Split('/');
@@ -153,7 +145,6 @@ namespace UnityEngine
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{

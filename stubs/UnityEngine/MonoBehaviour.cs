@@ -12,8 +12,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken;
 		[NonSerialized] internal bool started;
 
-		public bool useGUILayout { get; set; }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
@@ -43,13 +41,8 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { World.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopCoroutine(IEnumerator routine) { World.StopCoroutines(this, c => c.routine == routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) World.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { World.StopCoroutines(this, c => true); }
 
-		public void Invoke(string methodName, float time) { World.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { World.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { World.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return World.IsInvoking(this, methodName); }
+		public void Invoke(string methodName, float time) { World.AddInvoke(this, methodName, time); }
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -86,27 +79,11 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
 		public object Current { get { return null; } }
 		public bool MoveNext() { return keepWaiting; }
 		public void Reset() { }
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return !predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate(); } }
 	}
 }

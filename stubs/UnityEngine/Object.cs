@@ -15,10 +15,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
 		public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -38,13 +34,12 @@ namespace UnityEngine
 			return ReferenceEquals(this, other) && !destroyed;
 		}
 
-		public override int GetHashCode() { return GetInstanceID(); }
+		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static void Destroy(Object obj) { World.Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { World.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -55,13 +50,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null, false); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			T clone = Instantiate(original);
-			GameObject go = clone as GameObject ?? (clone as Component)?.gameObject;
-			if (go != null) { go.transform.position = position; go.transform.rotation = rotation; }
-			return clone;
-		}
 		public static Object Instantiate(Object original) { return Instantiate(original, null, false); }
 
 		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
@@ -123,7 +111,8 @@ namespace UnityEngine
 
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-		internal static FieldInfo[] SerializedFields(Type t, bool engineType)
+		/// <summary>The fields Unity serializes: public ones of the game's scripts, all of the engine's own but runtime state.</summary>
+		internal static FieldInfo[] SerializedFields(Type t)
 		{
 			FieldInfo[] fields;
 			if (fieldCache.TryGetValue(t, out fields)) return fields;
@@ -134,7 +123,7 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsNotSerialized) continue;
 					bool engine = cur.Assembly == typeof(Object).Assembly;
-					if (engine || f.IsPublic || f.IsDefined(typeof(SerializeField), true)) list.Add(f);
+					if (engine || f.IsPublic) list.Add(f);
 				}
 			}
 			fields = list.ToArray();
@@ -144,8 +133,7 @@ namespace UnityEngine
 
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
-			bool engine = from.GetType().Assembly == typeof(Object).Assembly;
-			foreach (FieldInfo f in SerializedFields(from.GetType(), engine))
+			foreach (FieldInfo f in SerializedFields(from.GetType()))
 			{
 				object value = f.GetValue(from);
 				bool engineField = f.DeclaringType.Assembly == typeof(Object).Assembly;
@@ -157,7 +145,7 @@ namespace UnityEngine
 		/// <summary>As Unity's serializer does for a new component: no serialized list or array of the game's fields stays null.</summary>
 		internal static void EmptySerializedLists(Component c)
 		{
-			foreach (FieldInfo f in SerializedFields(c.GetType(), false))
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
 				Type t = f.FieldType;
 				if (f.DeclaringType.Assembly == typeof(Object).Assembly || f.GetValue(c) != null || !IsSerializable(t)) continue;
@@ -228,9 +216,5 @@ namespace UnityEngine
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
-
-	public enum HideFlags { None = 0, HideAndDontSave = 61 }
 }

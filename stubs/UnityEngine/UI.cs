@@ -44,17 +44,12 @@ namespace UnityEngine.Events
 			}
 		}
 
-		public int GetPersistentEventCount() { return persistent.Count; }
-		public string GetPersistentMethodName(int index) { return persistent[index].method.Name; }
-		public Object GetPersistentTarget(int index) { return persistent[index].target; }
 	}
 
 	public class UnityEvent : UnityEventBase
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke()
 		{
 			InvokePersistent(null);
@@ -66,8 +61,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg0)
 		{
 			InvokePersistent(new object[] { arg0 });
@@ -86,9 +79,6 @@ namespace UnityEditor.Events
 		public static void AddPersistentListener<T0>(UnityEvent<T0> ev, UnityAction<T0> call) { Add(ev, call, null); }
 		public static void AddVoidPersistentListener(UnityEventBase ev, UnityAction call) { Add(ev, call, new object[0]); }
 		public static void AddIntPersistentListener(UnityEventBase ev, UnityAction<int> call, int argument) { Add(ev, call, new object[] { argument }); }
-		public static void AddStringPersistentListener(UnityEventBase ev, UnityAction<string> call, string argument) { Add(ev, call, new object[] { argument }); }
-		public static void AddObjectPersistentListener<T>(UnityEventBase ev, UnityAction<T> call, T argument) where T : UnityEngine.Object { Add(ev, call, new object[] { argument }); }
-		public static void AddBoolPersistentListener(UnityEventBase ev, UnityAction<bool> call, bool argument) { Add(ev, call, new object[] { argument }); }
 
 		static void Add(UnityEventBase ev, Delegate call, object[] args)
 		{
@@ -101,18 +91,13 @@ namespace UnityEditor.Events
 
 namespace UnityEngine.EventSystems
 {
-	public class UIBehaviour : MonoBehaviour { }
 	public class BaseEventData { }
 	public class PointerEventData : BaseEventData { }
-	public interface IEventSystemHandler { }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
-	public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+	public enum EventTriggerType { PointerDown, PointerUp }
 
 	/// <summary>Runs the callbacks of its entries when the pointer goes down or up on its object.</summary>
-	public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+	public class EventTrigger : MonoBehaviour
 	{
 		[Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
 		[Serializable] public class Entry { public EventTriggerType eventID; public TriggerEvent callback = new TriggerEvent(); }
@@ -134,7 +119,6 @@ namespace UnityEngine.UI
 	public class Graphic : Behaviour
 	{
 		public Color color { get; set; } = Color.white;
-		public bool raycastTarget { get; set; } = true;
 	}
 
 	public class MaskableGraphic : Graphic { }
@@ -142,17 +126,8 @@ namespace UnityEngine.UI
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite { get; set; }
-		public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
 		public float fillAmount { get; set; } = 1f;
-		public bool preserveAspect { get; set; }
-		public Type type { get; set; }
 		public void SetNativeSize() { }
-		public enum Type { Simple, Sliced, Tiled, Filled }
-	}
-
-	public class RawImage : MaskableGraphic
-	{
-		public Texture texture { get; set; }
 	}
 
 	public class Text : MaskableGraphic
@@ -176,8 +151,6 @@ namespace UnityEngine.UI
 	{
 		string value = "";
 		public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-		public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-		public int characterLimit { get; set; }
 		public Text textComponent { get; set; }
 
 		public string text
@@ -186,7 +159,6 @@ namespace UnityEngine.UI
 			set
 			{
 				string v = value ?? "";
-				if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
 				if (this.value == v) return;
 				this.value = v;
 				if (textComponent != null) textComponent.text = v;
@@ -195,7 +167,6 @@ namespace UnityEngine.UI
 		}
 
 		public class OnChangeEvent : UnityEvent<string> { }
-		public class SubmitEvent : UnityEvent<string> { }
 	}
 
 	public class Slider : Selectable
@@ -220,15 +191,6 @@ namespace UnityEngine.UI
 		public class SliderEvent : UnityEvent<float> { }
 	}
 
-	public class Toggle : Selectable
-	{
-		public bool isOn { get; set; }
-	}
-
-	public class ScrollRect : Behaviour
-	{
-		public RectTransform content { get; set; }
-	}
 }
 
 namespace UnityEngine.SceneManagement
@@ -236,14 +198,12 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public bool IsValid() { return name != null; }
 	}
 
 	public static class SceneManager
 	{
 		/// <summary>Loads at the end of the frame: what DontDestroyOnLoad keeps stays, the rest goes.</summary>
 		public static void LoadScene(string sceneName) { World.LoadSceneAtEndOfFrame(sceneName); }
-		public static void LoadScene(int index) { Debug.LogError("Scenes are loaded by name in this build."); }
 		public static Scene GetActiveScene() { return new Scene { name = World.ActiveScene }; }
 	}
 }

@@ -85,7 +85,6 @@ namespace UnityEngine
 		public Texture2D textureNonReadable { get { return texture; } }
 
 		public AudioClip GetAudioClip(bool threeD) { return new AudioClip { name = url, length = Resources.PlaceholderClipLength }; }
-		public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD); }
 
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
 

@@ -40,7 +40,6 @@ namespace UnityEngine
 			public MonoBehaviour target;
 			public string method;
 			public float time;
-			public float repeat;
 		}
 
 		/// <summary>A clean world: no objects, time 0, the given folder as persistentDataPath, a seeded Random.</summary>
@@ -263,19 +262,9 @@ namespace UnityEngine
 
 		// ---- invoke ----
 
-		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour target, string method, float time)
 		{
-			invokes.Add(new PendingInvoke { target = target, method = method, time = Time.time + time, repeat = repeat });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour target, string method)
-		{
-			invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Any(i => i.target == (object)target && i.method == method);
+			invokes.Add(new PendingInvoke { target = target, method = method, time = Time.time + time });
 		}
 
 		// ---- destroy ----
@@ -361,7 +350,7 @@ namespace UnityEngine
 			foreach (PendingInvoke inv in invokes.Where(i => i.time <= Time.time + 1e-5f).ToList())
 			{
 				if (inv.target.destroyed) { invokes.Remove(inv); continue; }
-				if (inv.repeat > 0) inv.time += inv.repeat; else invokes.Remove(inv);
+				invokes.Remove(inv);
 				MethodInfo m = FindMethod(inv.target.GetType(), inv.method, null);
 				if (m == null) { Debug.LogError("Trying to Invoke method: " + inv.target.GetType().Name + "." + inv.method + " couldn't be called."); continue; }
 				try

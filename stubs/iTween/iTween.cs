@@ -110,14 +110,8 @@ public class iTween : MonoBehaviour
 	void Apply(float p)
 	{
 		if (kind == Kind.Move) { Position = start + (end - start) * p; return; }
-		object value;
-		if (from is Vector3) value = (Vector3)from + ((Vector3)to - (Vector3)from) * p;
-		else if (from is Color) value = Color.Lerp((Color)from, (Color)to, p);
-		else
-		{
-			float a = Convert.ToSingle(from), b = Convert.ToSingle(to);
-			value = a + (b - a) * p;
-		}
+		float a = Convert.ToSingle(from), b = Convert.ToSingle(to);
+		float value = a + (b - a) * p;
 		if (args.ContainsKey("onupdate"))
 		{
 			GameObject receiver = args.ContainsKey("onupdatetarget") ? (GameObject)args["onupdatetarget"] : target;
