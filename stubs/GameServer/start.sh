@@ -12,7 +12,7 @@ SUDO=""; [ "$(id -u)" = 0 ] || SUDO=sudo
 
 if [ ! -f "$tls/server.crt" ]; then
 	mkdir -p "$tls"
-	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=Game server stand-in CA" \
+	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=Game server stand-in CA $(date +%s)" \
 		-keyout "$tls/ca.key" -out "$tls/ca.crt" 2>/dev/null
 	openssl req -newkey rsa:2048 -nodes -subj "/CN=www.wordsource.example" \
 		-keyout "$tls/server.key" -out "$tls/server.csr" 2>/dev/null
