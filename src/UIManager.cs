@@ -108,6 +108,12 @@ public class UIManager : MonoBehaviour {
 	/// メニュー：ショップ
 	/// </summary>
 	public void Click_Menu8() {
+		//閉じる時は開いている売り場も一緒に閉じる
+		if (GameObject.Find(Constant.GO_MAIN_KAKINSELECT_WINDOW)) {
+			foreach (string shop in new string[] { Constant.GO_MAIN_KAKINSHOP_WINDOW, Constant.GO_MAIN_KAKINREFORM_WINDOW, Constant.GO_MAIN_KAKINCLOTHES_WINDOW }) {
+				Destroy(GameObject.Find(shop));
+			}
+		}
 		ToggleWindow(Constant.GO_MAIN_KAKINSELECT_WINDOW, kakinSelectWindowPref, "DestroyWindow");
 	}
 

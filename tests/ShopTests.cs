@@ -94,6 +94,7 @@ public class ShopTests
 		Assert.Equal(1, PlayerPrefs.GetInt("koukokuflg", 0));
 		Assert.True(Game.Find("KoukokuRestartWindow(Clone)"));
 		Assert.False(Game.Find("KakinSelectWindow"));
+		Assert.False(Game.Find("KakinShopWindow"));
 		Assert.Empty(Game.Errors);
 	}
 
