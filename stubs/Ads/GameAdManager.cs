@@ -1,5 +1,5 @@
 // Stand-in for the ad plug-in's GameAdManager (interstitials and reward videos): it shows
-// nothing, counts what it was asked to show, and reports every video as watched so the reward
+// nothing, counts the interstitials it was asked to show, and reports every video as watched so the reward
 // code runs.
 using System;
 using UnityEngine;
@@ -10,7 +10,6 @@ public class GameAdManager : com.norriria.gameworks.SingletonMono<GameAdManager>
 	public static int InstCounter = 3;
 
 	public int interstitialsShown;
-	public int videosShown;
 
 	public void ShowInterstitial()
 	{
@@ -20,7 +19,6 @@ public class GameAdManager : com.norriria.gameworks.SingletonMono<GameAdManager>
 
 	public void ShowVideo(Action onFinished, Action onFailed)
 	{
-		videosShown++;
 		Debug.Log("Ad: reward video watched");
 		onFinished();
 	}

@@ -1,12 +1,10 @@
-// Stand-in for the ShinyEffectForUGUI plug-in: nothing is drawn; Play counts the plays.
+// Stand-in for the ShinyEffectForUGUI plug-in: nothing is drawn, so Play has no effect.
 using UnityEngine;
 
 namespace Coffee.UIExtensions
 {
 	public class ShinyEffectForUGUI : MonoBehaviour
 	{
-		public int plays;
-
-		public void Play() { plays++; }
+		public void Play() { }
 	}
 }

@@ -110,11 +110,10 @@ namespace UnityEngine
 		public void Stop() { startedAt = -1f; }
 	}
 
+	/// <summary>Nothing is animated: a trigger has no effect.</summary>
 	public class Animator : Behaviour
 	{
-		/// <summary>The triggers set so far, in order.</summary>
-		[NonSerialized] public List<string> Triggers = new List<string>();
-		public void SetTrigger(string name) { Triggers.Add(name); }
+		public void SetTrigger(string name) { }
 	}
 
 	public class ParticleSystem : Component

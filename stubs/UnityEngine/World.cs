@@ -115,16 +115,6 @@ namespace UnityEngine
 			return result;
 		}
 
-		/// <summary>Every object in the scene, active or not, in hierarchy order.</summary>
-		public static IEnumerable<GameObject> AllObjects()
-		{
-			List<GameObject> result = new List<GameObject>();
-			foreach (GameObject root in roots.ToList()) Walk(root, result, false);
-			return result;
-		}
-
-		public static IEnumerable<GameObject> Roots { get { return roots.ToList(); } }
-
 		static void Walk(GameObject go, List<GameObject> result, bool activeOnly)
 		{
 			if (go.destroyed || (activeOnly && !go.activeSelf)) return;
