@@ -31,11 +31,9 @@ public class GameManager : MonoBehaviour {
 		reviewInfo.SetActive(!gameData.systemData.GetReviewFlg());
 		ChangeBtnAdvToCharge();
 
-		//初回起動終了
-		if (gameData.saveData.firstFlg) {
-			gameData.saveData.firstFlg = false;
-			gameData.Save();
-		}
+		//初回起動終了（名付け直後の娘もここでセーブ）
+		gameData.saveData.firstFlg = false;
+		gameData.Save();
 
 		SoundManager.Instance.PlayBGM(SoundManager.ENUM_BGM.MAIN, true);
 

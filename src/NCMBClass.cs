@@ -53,6 +53,7 @@ public class NCMBClass : MonoBehaviour {
 		// Code is stored on the shared GameData object found by tag, which must exist in the
 		// scene.
 		gameData.dbTransferCode = code.ToString();
+		gameData.SaveAllData();
 
 		// ID・コードと共にセーブデータを登録
 		backupResultFlg = 1;

@@ -250,6 +250,7 @@ public class TitleManager : MonoBehaviour
 	{
 	    //全てのPLAYERPREFをなかったことにします
         PlayerPrefs.DeleteAll();
+        GameObject.Find("GameData").GetComponent<GameData>().Load();
         
         Instantiate(resetEndMsgPref);
 	}

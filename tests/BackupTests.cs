@@ -15,8 +15,8 @@ public class BackupTests
 		Environment.SetEnvironmentVariable("NCMB_DATASTORE_PATH", Path.Combine(device, store));
 		Game.Load("Title");
 		Game.Data.activeGirl.name = "ab";
-		Game.Data.money = 4321;
 		Game.Data.SaveAllData();
+		Game.Data.money = 4321;
 		GameObject options = new GameObject("OptionWindow");
 		options.transform.SetParent(Game.Find("Canvas").transform, false);
 		UnityEngine.Object.Instantiate(DataTransferWindowPrefab.Build(), options.transform, false);

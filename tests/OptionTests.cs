@@ -137,7 +137,7 @@ public class OptionTests
 	[Fact]
 	public void ResetAsksTwiceThenEndsTheDaughterAndGoesToNameEntry()
 	{
-		OpenOptions();
+		string device = OpenOptions();
 		Game.Data.activeGirl.name = "小爱";
 		Game.Click("btnReset");
 		Game.Click("NoButton");
@@ -146,9 +146,7 @@ public class OptionTests
 		Game.Click("YesButton");
 		Assert.Contains("真的要重置吗", Game.Screen);
 		Assert.Single(Game.Data.girlAryData);
-		World.RegisterScene("NameMaking", () => { });
 		Game.Click("YesButton");
-		Scenes.Register();
 		Assert.Equal("NameMaking", World.ActiveScene);
 		SaveData.GirlsData ended = (SaveData.GirlsData)Game.Data.girlAryData[0];
 		Assert.Equal("小爱", ended.name);
@@ -156,6 +154,12 @@ public class OptionTests
 		Assert.Equal(99, ended.ending);
 		Assert.Equal(2, Game.Data.girlAryData.Count);
 		Assert.Same(Game.Data.activeGirl, Game.Data.girlAryData[1]);
+		Game.Type("nameInputField", "小美");
+		Game.Click("OkButton");
+		Game.Wait(0.5f);
 		Assert.Empty(Game.Errors);
+		Game.Restart(device);
+		Game.Load("Title");
+		Assert.Equal("小美", Game.Data.activeGirl.name);
 	}
 }

@@ -52,6 +52,7 @@ public class TitleTests
 	{
 		Game.NewDevice();
 		Game.Load("Title");
+		Game.Data.activeGirl.name = "ab";
 		Game.Data.SaveAllData();
 		Assert.True(PlayerPrefs.HasKey("PocketGirl"));
 		Game.Click("ResetButton");
@@ -63,6 +64,7 @@ public class TitleTests
 		Game.Click("ResetButton");
 		Game.Click("YesButton");
 		Assert.False(PlayerPrefs.HasKey("PocketGirl"));
+		Assert.Equal("", Game.Data.activeGirl.name);
 		Assert.True(Game.Find("TitleResetEndMsg(Clone)"));
 		Game.Wait(2.1f);
 		Assert.False(Game.Find("TitleResetEndMsg(Clone)"));
