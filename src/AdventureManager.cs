@@ -47,7 +47,7 @@ public class AdventureManager : MonoBehaviour {
 		}
 		SaveAdvPartyData.PartyData party = gameData.saveAdvPartyData.partys[no] as SaveAdvPartyData.PartyData;
 		GameObject proc = Instantiate(advProcWindowPref, GameObject.Find("ui_window_place").transform, false);
-		proc.GetComponent<AdventureProc>().StartAdventure(gameData.activeGirl.step, party.objective, party.recruit);
+		proc.GetComponent<AdventureProc>().StartAdventure((int)gameData.activeGirl.GetStage(), party.objective, party.recruit);
 		DestroyWindow();
 	}
 

@@ -35,6 +35,9 @@ public class AdventureTests
 			d.saveData.tutoFlg_adv = false;
 			g.strength = g.intelligence = g.dextality = g.appeal = g.moral = 990;
 			g.fatigue = 950;
+			// stage 2 step 3
+			g.stage_2 = 3;
+			g.step = 8;
 		});
 		SaveAdvPartyData.PartyData party = (SaveAdvPartyData.PartyData)Game.Data.saveAdvPartyData.partys[1];
 		string parties = Parties();
@@ -52,6 +55,7 @@ public class AdventureTests
 		Assert.Equal(Constant.ADV_CARDSET_1_TREASURE_BASE, starts.Count(s => s == Constant.ADV_ACT_START_MESSAGE_TREASURE));
 		AdventureResultData r = Game.Find("AdventureProcWindow").GetComponent<AdventureResultData>();
 		Assert.Equal(party.recruit, r.recruitType);
+		Assert.Equal(2, r.girlStage);
 		Assert.Equal(6, r.battleCount);
 		Assert.Equal(6, r.win + r.lose);
 		Assert.InRange(r.items.Count, 1, 3);
