@@ -107,7 +107,7 @@ public class KakinShopManager : MonoBehaviour {
             GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().ShowToast(msg2);
             break;
         default:
-            itemController.LootItemToBag(itemData);
+            itemController.LootItemToBag(new SaveData.MyItemData { itemDetail = itemData.itemDetail });
             break;
         }
 

@@ -38,16 +38,20 @@ public class ShopTests
 	[Fact]
 	public void GoldItemIsBoughtIntoTheBagAndSaved()
 	{
-		string device = OpenShop(d => d.money = 1000, "btnItemShop");
+		string device = OpenShop(d => d.money = 1800, "btnItemShop");
 		Game.Click("KakinItem_7/btnBuy");
 		Assert.Contains("是否用金币购买\r\n【回复药】", Text("BuyAlert(Clone)/Text"));
 		Yes();
 		Assert.False(Game.Find("BuyAlert(Clone)"));
-		Assert.Equal(200, Game.Data.money);
+		Assert.Equal(1000, Game.Data.money);
 		Assert.Equal(26, ((SaveData.MyItemData)Game.Data.itemList[0]).itemDetail.item_cd);
+		Game.Click("KakinItem_7/btnBuy");
+		Yes();
+		// the same row twice: two bag items, each with its own number
+		Assert.Equal(2, Game.Data.itemList.Cast<SaveData.MyItemData>().Select(i => i.itemNo).Distinct().Count());
 		GameData saved = Reload(device);
 		Assert.Equal(200, saved.money);
-		Assert.Single(saved.itemList);
+		Assert.Equal(2, saved.itemList.Count);
 		Assert.Empty(Game.Errors);
 	}
 
