@@ -161,6 +161,7 @@ public class ShopTests
 			d.crystal = 20;
 			ItemController items = Game.Find("GameData").GetComponent<ItemController>();
 			foreach (int cd in new[] { 81, 81, 81, 82, 83 }) items.LootItemToBag(new SaveData.MyItemData { itemDetail = items.GetItemData(cd - 1) });
+			d.useEventMaterial[1] = new[] { 0, 2, 1 };
 			d.useEventMaterial[2] = new[] { 3, 3, 3 };
 		}, "btnClothes");
 		Game.Click("BgSelectSet_2/costumeBtn");
@@ -169,14 +170,16 @@ public class ShopTests
 		Assert.Equal("圣诞节", Text("ClothMaterialPopup/eventName"));
 		for (int i = 0; i < 3; i++) Game.Click("btnPlus0");
 		Game.Click("btnPlus1");
-		Assert.Equal(new[] { 3, 1, 0 }, Game.Data.useEventMaterial[1]);
+		Game.Click("btnPlus2");
+		Assert.Equal(new[] { 3, 3, 2 }, Game.Data.useEventMaterial[1]);
 		Assert.False(Game.Find("btnPlus0"));
-		Assert.Equal("1/3", Text("material1/neceNum"));
-		Assert.Equal("10", Text("priceSet/crystalNum"));
-		Assert.Equal(new[] { 83 }, Game.Data.itemList.Cast<SaveData.MyItemData>().Select(i => i.itemDetail.item_cd));
+		Assert.Equal("2/3", Text("material2/neceNum"));
+		// 8 of the 9 materials: not below 0
+		Assert.Equal("5", Text("priceSet/crystalNum"));
+		Assert.Empty(Game.Data.itemList);
 		Game.Click("btnDecide");
 		Yes();
-		Assert.Equal(10, Game.Data.crystal);
+		Assert.Equal(15, Game.Data.crystal);
 
 		Game.Click("BgSelectSet_3/costumeBtn");
 		Game.Wait(0.6f);
@@ -185,7 +188,7 @@ public class ShopTests
 		Game.Click("btnDecide");
 		Yes();
 		Assert.True(Game.Data.costumeAry[3]);
-		Assert.Equal(10, Game.Data.crystal);
+		Assert.Equal(15, Game.Data.crystal);
 		Assert.Empty(Game.Errors);
 	}
 
