@@ -90,6 +90,7 @@ public class EventBirthManager : MonoBehaviour {
 	/// </summary>
 	public void RemovePresentItem(SaveData.MyItemData itemData) {
 		gameData.itemList.Remove (itemData);
+		GameObject.FindGameObjectWithTag ("PresentButton").GetComponent<PresentButton> ().CheckPresentItems ();
 		SaveData.GirlsData girl = gameData.activeGirl;
 		EventManager.AddStatus (ref girl.strength, itemData.itemDetail.up_str, string.Empty);
 		EventManager.AddStatus (ref girl.intelligence, itemData.itemDetail.up_int, string.Empty);

@@ -157,6 +157,15 @@ public class EventTests
 		Assert.Contains("什么都没有吗", Text("message"));
 		Page();
 		Assert.Equal(4, Game.Data.activeGirl.hart);
+
+		// The last present item: the room's present button goes off.
+		Game.Data.itemList.RemoveRange(0, 4);
+		Game.Click("btnEventDebug");
+		Game.Click("17");
+		PageUntil(() => Game.Find("BirthEvent"));
+		Game.Click("46");
+		Game.Click("YesButton");
+		Assert.False(Game.Find("PresentButton").GetComponent<Button>().enabled);
 		Assert.Empty(Game.Errors);
 	}
 
