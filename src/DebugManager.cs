@@ -124,6 +124,8 @@ public class DebugManager : MonoBehaviour {
 		data.activeGirl.fatigue = int.Parse(this.ifFatigue.text);
 		//  所持金
 		data.money = int.Parse(this.ifMoney.text);
+		// クリスタル
+		data.crystal = int.Parse(this.ifCrystal.text);
 
 		// チュートリアル関係
 		data.saveData.tutoFlg_adv = false;
@@ -163,8 +165,8 @@ public class DebugManager : MonoBehaviour {
 		data.activeGirl.specialEnding = int.Parse(this.ifSpeEnd.text);
 
 		// 装備リスト（reformAry）のサイズを初期化しないと、ロード時にサイズが0になるため、初期化しておく。
-		data.reformAry = new bool[6];
-		data.costumeAry = new bool[6];
+		data.reformAry = new bool[100];
+		data.costumeAry = new bool[100];
 
 		StartCoroutine("SetVoiceData");
 	}

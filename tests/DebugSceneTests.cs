@@ -21,11 +21,12 @@ public class DebugSceneTests
 	[Fact]
 	public void DebugStartOpensTheRoomWithTheTypedDaughterAndNoTutorial()
 	{
-		StartFromDebug("ifName", "小美", "ifMoney", "4321", "ifAge", "17", "ifHeight", "151.5", "ifStage", "2", "ifStep", "3");
+		StartFromDebug("ifName", "小美", "ifMoney", "4321", "ifAge", "17", "ifHeight", "151.5", "ifStage", "2", "ifStep", "3", "ifCrystal", "77");
 		Assert.Equal("小美", Label("girlName"));
 		// The typed 4321 and the first login's 500.
 		Assert.Equal("4821", Label("money"));
 		Assert.Equal("17岁", Label("age"));
+		Assert.Equal("77", Label("crystal"));
 		Assert.Equal("body/chara8body", Game.Find("CharactorBody").GetComponent<Image>().sprite.name);
 		GameData data = Game.Data;
 		Assert.Equal(151.5f, data.activeGirl.height);
@@ -33,6 +34,8 @@ public class DebugSceneTests
 		Assert.True(data.unlockStageData[1, 2]);
 		Assert.Equal(1, data.unlockStageData.Cast<bool>().Count(b => b));
 		Assert.False(data.saveData.tutoFlg_adv);
+		Game.Click("btnShop");
+		Game.Click("btnReform");
 		Assert.Empty(Game.Errors);
 	}
 
