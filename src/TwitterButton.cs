@@ -70,7 +70,7 @@ public class TwitterButton : MonoBehaviour
         ScreenCapture.CaptureScreenshot("image.png");
         yield return new WaitForSeconds(0.5f);
 
-        path = Application.streamingAssetsPath + "/image.png";
+        path = Application.persistentDataPath + "/image.png";
 		msg = Constant.TWTSTRING_MAIN1+gameData.activeGirl.name+" |B:"+gameData.activeGirl.bust.ToString("n1")+"cm W:"+gameData.activeGirl.waist.ToString("n1")+"cm H:"+gameData.activeGirl.hip.ToString("n1")+"cm"+Constant.TWTSTRING_MAIN2+endingComp+Constant.TWTSTRING_MAIN3+Constant.TWTSTRING_MAIN4+itemComp+Constant.TWTSTRING_MAIN5+Constant.TWTSTRING2;
 #if UNITY_ANDROID
         url = Constant.TWITTER_URL_ANDROID;

@@ -155,6 +155,7 @@ public class RoomTests
 		string[] shared = SocialConnector.SocialConnector.Shared.Last();
 		Assert.Contains(Constant.TWTSTRING_MAIN2 + "5" + Constant.TWTSTRING_MAIN3, shared[0]);
 		Assert.Contains(Constant.TWTSTRING_MAIN4 + "0" + Constant.TWTSTRING_MAIN5, shared[0]);
+		Assert.True(System.IO.File.Exists(shared[2]));
 		Assert.Equal(1, Game.Data.crystal);
 		Assert.False(Game.Find("shareCrystal"));
 		Game.Click("TwitterButton");
