@@ -111,7 +111,8 @@ public static class Program
 		return g.color.a < 1f ? " alpha " + g.color.a.ToString("0.00", CultureInfo.InvariantCulture) : "";
 	}
 
-	/// <summary>What the screen shows: the active objects with their texts and the art of their images.</summary>
+	/// <summary>What the screen shows: the active objects with their z rotations, their texts, the art and fill of
+	/// their images, and the sounds that play with their volumes.</summary>
 	public static string Show()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -120,16 +121,21 @@ public static class Program
 			int depth = 0;
 			for (Transform t = go.transform.parent; t != null; t = t.parent) depth++;
 			sb.Append(' ', depth * 2).Append(go.name);
+			float z = go.transform.localRotation.eulerAngles.z;
+			if (z != 0) sb.Append(" z ").Append(z.ToString("0.#", CultureInfo.InvariantCulture));
 			Text text = go.GetComponent<Text>();
 			if (text != null && text.enabled && text.text.Length > 0) sb.Append(" \"").Append(text.text.Replace("\r", "").Replace("\n", "\\n")).Append('"').Append(Alpha(text));
 			Image image = go.GetComponent<Image>();
 			if (image != null && image.enabled && image.sprite != null) sb.Append(" [").Append(image.sprite.name).Append(']').Append(Alpha(image));
+			if (image != null && image.enabled && image.fillAmount < 1f) sb.Append(" fill ").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
 			InputField field = go.GetComponent<InputField>();
 			if (field != null) sb.Append(" {").Append(field.text).Append('}');
 			Slider slider = go.GetComponent<Slider>();
 			if (slider != null) sb.Append(" <").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture)).Append('>');
 			Button button = go.GetComponent<Button>();
 			if (button != null && button.enabled && button.interactable) sb.Append(" (button)");
+			foreach (AudioSource source in go.GetComponents<AudioSource>())
+				if (source.isPlaying) sb.Append(" (plays ").Append(source.clip.name).Append(" volume ").Append(source.volume.ToString("0.##", CultureInfo.InvariantCulture)).Append(source.mute ? " muted)" : ")");
 			sb.Append('\n');
 		}
 		return sb.ToString();
