@@ -185,13 +185,14 @@ public class RoomTests
 	}
 
 	[Fact]
-	public void ClockHandsTurnWithGameTime()
+	public void ClockHandsShowTheRealTime()
 	{
 		EnterRoom();
+		DateTime before = DateTime.Now;
 		Game.Wait(1f);
-		float minute = Game.Find("MinuteHand").transform.localEulerAngles.z;
-		Game.Wait(120f);
-		Assert.NotEqual(minute, Game.Find("MinuteHand").transform.localEulerAngles.z);
+		DateTime[] now = { before, DateTime.Now };
+		Assert.Contains(Game.Find("MinuteHand").transform.localRotation, now.Select(t => Quaternion.Euler(0, 0, -t.Minute * 6)));
+		Assert.Contains(Game.Find("HourHand").transform.localRotation, now.Select(t => Quaternion.Euler(0, 0, -(t.Hour * 30 + t.Minute * 0.5f))));
 	}
 
 	[Fact]

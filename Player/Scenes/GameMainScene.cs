@@ -56,9 +56,8 @@ public static class GameMainScene
 
 		GameObject clock = Ui.Image("Clock", s, "Main/clock").gameObject;
 		RealTimeClock time = clock.AddComponent<RealTimeClock>();
+		time.useRealTime = true;
 		time.showSecondsHand = false;
-		time.startSetHour = 10;
-		time.startSetMinute = 10;
 		Ui.Image("HourHand", clock.transform, "Main/clock_hour");
 		Ui.Image("MinuteHand", clock.transform, "Main/clock_minute");
 
