@@ -10,6 +10,9 @@ public static class GameMainScene
 		Transform c = canvas.transform;
 		Ui.Image("MainBg", c, null).tag = "MainBg";
 		Ui.Node("CharactorSet", c);
+		// Before Set_UI: the login board, which has to be closed before the filter fades, is drawn above it.
+		Image filter = Ui.Image("StartFilter", c, null);
+		filter.color = Color.black;
 
 		GameObject set = Ui.Node("Set_UI", c, "UI");
 		UIManager ui = set.AddComponent<UIManager>();
@@ -65,8 +68,6 @@ public static class GameMainScene
 		Ui.Node("ui_window_place", c);
 		Ui.Node("ui_front_place", c);
 		Ui.Node("ui_popup_place", c);
-		Image filter = Ui.Image("StartFilter", c, null);
-		filter.color = Color.black;
 
 		GameObject managerObj = Ui.Node("GameManager", null, "GameManager");
 		GameManager manager = managerObj.AddComponent<GameManager>();
