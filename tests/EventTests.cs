@@ -87,8 +87,10 @@ public class EventTests
 		string device = Room(d => { d.month = 12; d.activeGirl.name = "小爱"; });
 		EndMonth();
 		Assert.Equal("新年", Text("eventName"));
-		PageUntil(() => Game.Find("choice1"));
+		Game.Click("messageBox");
 		Assert.True(Game.Find("flash(Clone)"));
+		PageUntil(() => Game.Find("choice1"));
+		Assert.False(Game.Find("flash(Clone)"));
 		Assert.Contains("小爱：", Text("message"));
 		Assert.Equal("在家里团聚", Game.Find("choice2").GetComponentInChildren<Text>().text);
 		Game.Click("choice1");

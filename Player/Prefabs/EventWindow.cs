@@ -121,11 +121,12 @@ public static class EventWindow
 		return set;
 	}
 
-	/// <summary>Event/Prefabs/flash, which Typewriter puts in EventPrefab on a "[flash]" page.</summary>
+	/// <summary>Event/Prefabs/flash, which Typewriter puts in EventPrefab on a "[flash]" page; it vanishes soon after (EffectManager).</summary>
 	public static GameObject Flash()
 	{
 		GameObject flash = Ui.Prefab("flash");
 		flash.AddComponent<Image>().sprite = Resources.Load<Sprite>("Event/flash");
+		flash.AddComponent<EffectManager>().vanishTime = 0.5f;
 		return flash;
 	}
 }
