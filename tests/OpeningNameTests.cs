@@ -56,19 +56,6 @@ public class OpeningNameTests
 		Assert.Equal("NameMaking", World.ActiveScene);
 		Game.Wait(0.1f);
 		Assert.Equal("GameMain", World.ActiveScene);
-
-		Game.Load("NameMaking");
-		Game.Type("nameInputField", "花子");
-		Object.Instantiate(NameMakingScene.NameWindow());
-		World.Frame();
-		Assert.Equal("花子", Game.Find("nametxt").GetComponent<Text>().text);
-		Game.Click("CancelButton");
-		Assert.False(Game.Find("NameWindow"));
-		Object.Instantiate(NameMakingScene.NameWindow());
-		World.Frame();
-		Game.Click("OkButton");
-		Assert.Equal("花子", Game.Data.activeGirl.name);
-		Assert.Equal("GameMain", World.ActiveScene);
 		Assert.Empty(Game.Errors);
 	}
 

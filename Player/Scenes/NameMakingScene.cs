@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The NameMaking scene: the name field (banned words masked), random name, OK, the error window and the fade-in filter; and the confirm popup.</summary>
+/// <summary>The NameMaking scene: the name field (banned words masked), random name, OK, the error window and the fade-in filter.</summary>
 public static class NameMakingScene
 {
 	public static void Build()
@@ -21,18 +21,5 @@ public static class NameMakingScene
 		NameErrorWindow error = naming.nameErrorWindowPref.AddComponent<NameErrorWindow>();
 		Ui.Text("Text", error.transform, "名字请输入2～10个字。");
 		Ui.Button("YesButton", error.transform, error.SelectYes);
-	}
-
-	/// <summary>The confirm popup (NameWindowManager) with the name it shows, banned words masked, OK and cancel. No script of the game opens it.</summary>
-	public static GameObject NameWindow()
-	{
-		GameObject window = Ui.Prefab("NameWindow");
-		NameWindowManager confirm = window.AddComponent<NameWindowManager>();
-		Ui.Text("Text", window.transform, "要用这个名字吗？");
-		confirm.nametxt = Ui.Text("nametxt", window.transform, "");
-		confirm.nametxt.gameObject.AddComponent<SensitiveWords>().nameinfo = confirm.nametxt;
-		Ui.Button("OkButton", window.transform, confirm.PushNameWindowSubmit);
-		Ui.Button("CancelButton", window.transform, confirm.PushNameWindowCancel);
-		return window;
 	}
 }
