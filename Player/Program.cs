@@ -135,7 +135,7 @@ public static class Program
 			Button button = go.GetComponent<Button>();
 			if (button != null && button.enabled && button.interactable) sb.Append(" (button)");
 			foreach (AudioSource source in go.GetComponents<AudioSource>())
-				if (source.isPlaying) sb.Append(" (plays ").Append(source.clip.name).Append(" volume ").Append(source.volume.ToString("0.##", CultureInfo.InvariantCulture)).Append(source.mute ? " muted)" : ")");
+				if (source.isPlaying) sb.Append(" (plays ").Append(source.clip.name).Append(" volume ").Append(source.volume.ToString("0.##", CultureInfo.InvariantCulture)).Append(')');
 			sb.Append('\n');
 		}
 		return sb.ToString();
