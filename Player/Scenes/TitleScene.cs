@@ -11,6 +11,14 @@ public static class TitleScene
 		Transform c = canvas.transform;
 		Ui.Image("TitleBg", c, "Title/title_bg");
 
+		Button start = Ui.Button("StartButton", c, title.PushStart);
+		title.startImg = Ui.Image("startImg", start.transform, "Title/touch_start");
+		title.versionTxt = Ui.Text("versionTxt", c, "");
+		Ui.Button("ResetButton", c, title.PushReset);
+		Ui.Button("RestoreButton", c, title.OnClickRestore);
+		Ui.Button("DebugButton", c, title.PushDebug);
+
+		// After the buttons: the splash is drawn over the title until it fades.
 		title.logoSet = Ui.Node("logoSet", c);
 		title.logoBg = Ui.Image("logoBg", title.logoSet.transform, "Title/logo_bg").gameObject;
 		title.logo = Ui.Image("logo", title.logoSet.transform, "Title/logo").gameObject;
@@ -19,12 +27,6 @@ public static class TitleScene
 		Ui.Image("bg", title.attentionSet.transform, null);
 		Ui.Text("Text", title.attentionSet.transform, "本游戏纯属虚构，与实际人物、团体无关。");
 
-		Button start = Ui.Button("StartButton", c, title.PushStart);
-		title.startImg = Ui.Image("startImg", start.transform, "Title/touch_start");
-		title.versionTxt = Ui.Text("versionTxt", c, "");
-		Ui.Button("ResetButton", c, title.PushReset);
-		Ui.Button("RestoreButton", c, title.OnClickRestore);
-		Ui.Button("DebugButton", c, title.PushDebug);
 		Ui.Node("ui_popup_place", c);
 
 		title.exitWindow = ExitWindowPrefab();
