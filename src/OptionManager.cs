@@ -217,15 +217,13 @@ public class OptionManager : MonoBehaviour {
     /// </summary>
     /// <param name="vol"></param>
     public void OnChangeVolumeVoice(float vol) {
+        gameData.volumeVoice = vol;
+        if (!gameData.firstVolumeFlg) gameData.firstVolumeFlg = true;
         countVoiceChange++;
-        // Only every fourth change is applied, e.g. steps 1-3 are dropped and step 4 is stored and
-        // played.
+        // Every change is stored; only every fourth one plays the voice.
         if(countVoiceChange == 4) {
             countVoiceChange = 0;
-            gameData.volumeVoice = vol;
             SoundManager.Instance.PlayVoice(SoundManager.ENUM_VOICE.chara0cv_1);
-
-            if (!gameData.firstVolumeFlg) gameData.firstVolumeFlg = true;
         }
     }
 

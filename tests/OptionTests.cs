@@ -75,7 +75,7 @@ public class OptionTests
 	}
 
 	[Fact]
-	public void VoiceIsOffOnAFreshInstallAndEveryFourthVoiceSliderStepApplies()
+	public void VoiceIsOffOnAFreshInstallEachVoiceSliderStepIsKeptAndEveryFourthPlays()
 	{
 		OpenOptions();
 		SoundManager.Instance.Voice = Enumerable.Repeat(Resources.Load<AudioClip>("Sound/Voice/test"), 80).ToArray();
@@ -97,7 +97,7 @@ public class OptionTests
 		Slide("voiceSlider", 0.1f);
 		Slide("voiceSlider", 0.2f);
 		Slide("voiceSlider", 0.3f);
-		Assert.Equal(0.5f, Game.Data.volumeVoice);
+		Assert.Equal(0.3f, Game.Data.volumeVoice);
 		Assert.False(Playing(17, 16));
 		Slide("voiceSlider", 0.4f);
 		Assert.Equal(0.4f, Game.Data.volumeVoice);
