@@ -178,6 +178,7 @@ public class ItemManager : MonoBehaviour
             gameData.Save();
 
             // アイテムリストを表示
+            CreateItemTypeList();
             ViewAllItemList(allItemPage);
             ViewItemList(ItemType.equip, equipItemPage);
             ViewItemList(ItemType.useItem, useItemPage);

@@ -64,6 +64,12 @@ public class ItemTests
 		Assert.Equal(new[] { "12", "13" }, Rows("use"));
 		Assert.Equal(new[] { "14", "15" }, Rows("other"));
 		Assert.Equal(1708f, Game.Find("OtherItemSet(Clone)").transform.localPosition.y);
+		// an item gained while the window is open shows on its own sheet too
+		Game.Data.maxCarry = 20;
+		Game.Find("ItemWindow").GetComponent<ItemManager>().GetItem();
+		World.Frame();
+		int type = ((SaveData.MyItemData)Game.Data.itemList[15]).itemDetail.item_type;
+		Assert.Contains("16", Rows(new[] { "equip", "use", "other", "other" }[type]));
 
 		Game.Click("useTab");
 		Assert.Equal("Item/tab_use_on", Game.Find("useTab").GetComponent<Image>().sprite.name);

@@ -11,6 +11,7 @@ public static class ItemWindowPrefab
 	{
 		GameObject window = Ui.Prefab("ItemWindow");
 		ItemManager m = window.AddComponent<ItemManager>();
+		m.itemData = Resources.Load<ItemData>("ItemData");
 		Transform t = window.transform;
 		m.allItemButtonImage = Tab(t, "all", m.SelectWindowAll, 0, out m.allItemSprites);
 		m.equipItemButtonImage = Tab(t, "equip", m.SelectWindowEquip, 1, out m.equipItemSprites);
