@@ -410,7 +410,7 @@ public class CrystalShop : MonoBehaviour, IStoreListener
     //現在のUnixタイムスタンプを取得する
     public string GetTimeStamp()
     {
-        TimeSpan ts =  DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0);
+        TimeSpan ts =  DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
         return Convert.ToInt64(ts.TotalSeconds).ToString();
     }
 
@@ -424,11 +424,10 @@ public class CrystalShop : MonoBehaviour, IStoreListener
     public void OnClickMovieCrystal()
     {
 
-		PlayerPrefs.SetString("time111", GetTimeStamp());
-
 		SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.BUTTON);
         SingletonMono<GameAdManager>.Instance.ShowVideo(() => {
             Debug.Log("播放视频广告成功");
+            PlayerPrefs.SetString("time111", GetTimeStamp());
             CrystalReward();
         }, () => {
             Debug.Log("播放视频广告失败");
