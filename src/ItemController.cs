@@ -101,9 +101,9 @@ public class ItemController : MonoBehaviour
         int eventNo = Constant.CLOTH_EVENT_NOT_EVENT_NO;
         for (int i = 0; i < eventList.Count; i++)
         {
-            // Range(0, 101) gives 0 to 100, so a rate of 30 hits when rand is 0 to 29, a 30 in 101
+            // Range(0, 100) gives 0 to 99, so a rate of 30 hits when rand is 0 to 29, a 30 in 100
             // chance. The first event to hit wins, so list order favours earlier events.
-            var rand = UnityEngine.Random.Range(0, 101);
+            var rand = UnityEngine.Random.Range(0, 100);
             if (rand < eventList[i].material_drop_rate)
             {
                 eventNo = eventList[i].event_no;
