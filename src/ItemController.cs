@@ -183,7 +183,7 @@ public class ItemController : MonoBehaviour
         int eventNo = Constant.CLOTH_EVENT_NOT_EVENT_NO;
         for (int i = 0; i < eventList.Count; i++)
         {
-            var rand = UnityEngine.Random.Range(0, 101);
+            var rand = UnityEngine.Random.Range(0, 100);
             if (rand < eventList[i].material_drop_rate)
             {
                 eventNo = eventList[i].event_no;
@@ -227,7 +227,7 @@ public class ItemController : MonoBehaviour
 
         //選出したアイテムがイベントアイテムの場合、レア時期かどうかを確認
         if (data.itemDetail.event_no != Constant.CLOTH_EVENT_NOT_EVENT_NO &&
-            UnityEngine.Random.Range(0, 101) < Constant.CLOTH_EVENT_RARE_RATE)
+            UnityEngine.Random.Range(0, 100) < Constant.CLOTH_EVENT_RARE_RATE)
         {
             data = GetEventItemInPeriod(data);
         }
