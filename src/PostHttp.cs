@@ -43,7 +43,7 @@ public class PostHttp : MonoBehaviour {
         request = WebRequest.Create("https://www.wordsource.example/channel/app/words.json") as HttpWebRequest;
 
         //安全协议
-        ServicePointManager.SecurityProtocol = (SecurityProtocolType)200;
+        ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
         //证书吊销列表检查功能
         ServicePointManager.CheckCertificateRevocationList = true;
         //连接限制

@@ -20,10 +20,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
 			return self.send_error(404)
 		self.send_response(200)
 		self.end_headers()
-		# The game's client offers TLS 1.0 only (SecurityProtocolType 200), which OpenSSL allows at level 0.
 		context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
-		context.minimum_version = ssl.TLSVersion.TLSv1
-		context.set_ciphers("DEFAULT:@SECLEVEL=0")
 		context.load_cert_chain(os.path.join(TLS, "server.crt"), os.path.join(TLS, "server.key"))
 		self.connection = context.wrap_socket(self.connection, server_side=True)
 		self.rfile = self.connection.makefile("rb")
