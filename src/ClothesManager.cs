@@ -50,16 +50,18 @@ public class ClothesManager : MonoBehaviour {
 
 		if (!string.IsNullOrEmpty (textWWW.error)) {
 			Debug.Log ("何らかのエラー");
+			textWWW.Dispose ();
 			yield break;
 		}
 		if (textWWW.text == null || textWWW.text.Trim () == string.Empty) {
 			Debug.Log ("テキストが空");
+			textWWW.Dispose ();
 			yield break;
 		}
 		string textFile = textWWW.text;
-		// Splits on '\n' only, so '\r' stays in the last field and a trailing newline adds an
-		// empty row that fails parsing.
-		string[] textLines = textFile.Split ("\n" [0]);
+		textWWW.Dispose ();
+		// Empty lines, such as the one after a trailing newline, are no rows.
+		string[] textLines = textFile.Split (new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 		clothesDataList = new List<ClothesData> ();
 		for (int i = 0; i < textLines.Length; i++) {
 			string[] clothesItem = textLines [i].Split ("," [0]);
@@ -96,6 +98,8 @@ public class ClothesManager : MonoBehaviour {
 			while (!textWWW.isDone) {
 				yield return null;
 			}
+			spr[i] = Common.GetSprite (textWWW.textureNonReadable, bundleName);
+			textWWW.Dispose ();
 		}
 	}
 }

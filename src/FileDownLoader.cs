@@ -187,9 +187,9 @@ public class FileDownLoader : MonoBehaviour
 				Instantiate(this.serverOut);
 			} else {
 				string str = www.text;
-				// Each line is "name,checksum". A line without a comma, including a trailing empty
-				// line, makes fileData[1] throw.
-				string[] files = str.Split('\n');
+				// Each line is "name,checksum"; empty lines are skipped, and a line without a comma
+				// has no checksum, so its file fails the check.
+				string[] files = str.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 				this.fileName = new string[files.Length];
 				this.fileCheck = new string[files.Length];
 				this.checkCounter = new int[files.Length];
@@ -197,7 +197,7 @@ public class FileDownLoader : MonoBehaviour
 				for (int i = 0; i < files.Length; i++) {
 					string[] fileData = files[i].Split(',');
 					this.fileName[i] = fileData [0].ToString ();
-					this.fileCheck[i] = fileData [1].ToString ();
+					this.fileCheck[i] = fileData.Length > 1 ? fileData [1].ToString () : string.Empty;
 					StartCoroutine("WriteFileData", i);
 				}
 				// updateFlg starts the progress bar in Update.

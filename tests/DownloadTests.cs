@@ -36,8 +36,8 @@ public class DownloadTests
 		Assert.Empty(Game.Errors);
 	}
 
-	/// <summary>Runs Loading on a new device against a download server that is a folder (its base URL file, server check, list and files), none when the list is null.</summary>
-	static string LoadFrom(bool offline, string list, params string[] files)
+	/// <summary>Runs Loading on a new device against a download server that is a folder (its base URL file, server check, list and file), none when the list is null; PUSH START shows only when it loads.</summary>
+	static string LoadFrom(bool offline, string list, string file = null, bool loads = false)
 	{
 		string server = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(server);
@@ -47,7 +47,7 @@ public class DownloadTests
 			File.WriteAllText(Path.Combine(server, Constant.SERVER_CHECK), "OK");
 			File.WriteAllText(Path.Combine(server, Constant.DOWNLOAD_INFO_FILE_ZIP), list);
 		}
-		foreach (string f in files) File.WriteAllText(Path.Combine(server, f), "abc");
+		if (file != null) File.WriteAllText(Path.Combine(server, file), "abc");
 		string saved = Constant.DOWNLOAD_SERVER;
 		Constant.DOWNLOAD_SERVER = "file://" + server + "/base";
 		try
@@ -57,8 +57,8 @@ public class DownloadTests
 			Game.Load("Title");
 			Game.Load("Loading");
 			Game.Wait(5);
-			Assert.False(Game.Find("PushStart"));
-			Assert.Equal(0, PlayerPrefs.GetInt("DownLoad"));
+			Assert.Equal(loads, (bool)Game.Find("PushStart"));
+			Assert.Equal(loads ? 1 : 0, PlayerPrefs.GetInt("DownLoad"));
 			return device;
 		}
 		finally { Constant.DOWNLOAD_SERVER = saved; }
@@ -75,6 +75,12 @@ public class DownloadTests
 		device = LoadFrom(false, "../" + outside + ",900150983CD24FB0D6963F7D28E17F72", outside);
 		Assert.True(Game.Find("DownLoadError"));
 		Assert.False(File.Exists(Path.Combine(device, "..", outside)));
+
+		// a line without a checksum is refused; a list that ends in a newline loads
+		LoadFrom(false, "a.txt", "a.txt");
+		Assert.True(Game.Find("DownLoadError"));
+		device = LoadFrom(false, "a.txt,900150983CD24FB0D6963F7D28E17F72\n", "a.txt", true);
+		Assert.Equal("abc", File.ReadAllText(Path.Combine(device, "a.txt")));
 		Assert.Empty(Game.Errors);
 	}
 
@@ -124,6 +130,17 @@ public class DownloadTests
 		Assert.Equal("舞会", Game.Data.clothesDataList[4].cosutumeName);
 		Assert.Equal(rows.Length, FileController.Load<SaveData>("PocketGirl").clothesDataList.Count);
 		Assert.Equal(rows.Length, ClothesManager.Instance.albumClothesIconSpr.Length);
+		Assert.Empty(Game.Errors);
+
+		// a list that ends in a newline, as text files do
+		string list = Path.Combine(device, "clothes_data.txt");
+		File.WriteAllText(list, "0,默认,s0,a0,0,999999\n1,哥特萝莉,s1,a1,20,999999\n");
+		Game.Restart(device);
+		Constant.CLOTHES_DATA_FILE = "file://" + list;
+		try { Game.Load("Title"); World.Frame(); }
+		finally { Constant.CLOTHES_DATA_FILE = url; }
+		Assert.Equal(2, FileController.Load<SaveData>("PocketGirl").clothesDataList.Count);
+		Assert.Equal(2, ClothesManager.Instance.shopClothesIconSpr.Length);
 		Assert.Empty(Game.Errors);
 	}
 }
