@@ -226,6 +226,7 @@ public class AlbumDetail : MonoBehaviour {
 					yield return null;
 				}
 				chara.transform.Find ("CharactorBody").gameObject.GetComponent<Image> ().sprite = Common.GetSprite (www.textureNonReadable, cosName);				
+				www.Dispose ();
 			}
 		}
 	}

@@ -393,6 +393,9 @@ public class CharactorTap : MonoBehaviour {
 
 	//アルバム用の表情変更
 	public void AlbumChangeFace(int faceNo){
+		if (faceCoroutine != null) {
+			StopCoroutine (faceCoroutine);
+		}
 		faceCoroutine = StartCoroutine ("ChangeFace", faceNo);
 	}
 
@@ -409,7 +412,7 @@ public class CharactorTap : MonoBehaviour {
 			cosName = "chara" + step + "body";
 			charactorBaseBody.sprite = Resources.Load<Sprite> (Constant.CHARACTOR_BODY_PATH + cosName);
 		} else {
-			cosName = "chara" + gameData.activeGirl.step + "body_" + cosNo;
+			cosName = "chara" + step + "body_" + cosNo;
 			charactorBaseBody.sprite = Resources.Load<Sprite> (Constant.CHARACTOR_BODY_PATH + cosName);
 			string path = "file://" + Application.streamingAssetsPath + "/download/";
 			cosName = "chara" + step + "body_" + cosNo +".png";
@@ -419,6 +422,7 @@ public class CharactorTap : MonoBehaviour {
 				while (!textWWW.isDone) {
 					yield return null;
 				}
+				charactorBaseBody.sprite = Common.GetSprite (textWWW.textureNonReadable, cosName);
 			}
 		}
 	}

@@ -256,16 +256,18 @@ public class KakinClothesWindow : MonoBehaviour {
 			var costumeName = "chara" + gameData.activeGirl.step + "body_" + selectNo;
 			charaBody.sprite = Resources.Load<Sprite>( Constant.CHARACTOR_BODY_PATH + costumeName );
 
-			var url = Application.streamingAssetsPath + "/download/";
+			var url = "file://" + Application.streamingAssetsPath + "/download/";
 			costumeName = "chara" + gameData.activeGirl.step + "body_" + selectNo + ".png";
 			Debug.Log( url + costumeName );
 			Debug.Log( url );
 			Debug.Log( File.Exists( Application.streamingAssetsPath + "/download/" + costumeName ) );
-			if( File.Exists( Application.dataPath + "/download/" + costumeName ) ) {
+			if( File.Exists( Application.streamingAssetsPath + "/download/" + costumeName ) ) {
 				WWW www = new WWW( url + costumeName );
 				while( www.isDone == false ) {
 					yield return null;
 				}
+				charaBody.sprite = Common.GetSprite( www.textureNonReadable, costumeName );
+				www.Dispose();
 
 				Debug.Log( costumeName + "hahahahhahahahahahahahah" );
 				yield break;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -150,6 +151,14 @@ public class ShopTests
 		Game.Click("btnDecide");
 		Yes();
 		Assert.Equal("body/chara0body_1", Game.Find("CharactorSet").transform.Find("chara/CharactorBody").GetComponent<Image>().sprite.name);
+		// the costume's downloaded body, when there is one, is what she wears
+		string download = Path.Combine(device, "streaming", "download");
+		Directory.CreateDirectory(download);
+		File.WriteAllBytes(Path.Combine(download, "chara0body_1.png"), new byte[1]);
+		Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", Path.GetDirectoryName(download));
+		try { Game.Click("btnDecide"); Yes(); }
+		finally { Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", null); }
+		Assert.Equal("chara0body_1.png", Game.Find("CharactorSet").transform.Find("chara/CharactorBody").GetComponent<Image>().sprite.name);
 		Assert.Equal(1, Reload(device).costumeNo);
 		Assert.Empty(Game.Errors);
 	}
