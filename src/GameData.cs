@@ -175,10 +175,16 @@ public class GameData : MonoBehaviour
 		uniqueItemNo = saveData.unqItemNo;
 		shopItemList = saveData.shopItemArray;
 		shopYearMonth = saveData.shopYearMonth;
+		advLastDate = saveAdvPartyData.lastAdvTime;
+		advAvailableFlg = saveAdvPartyData.advAvailableFlg;
 		maxCarry = saveData.maxCarry;
 		itemCompAry = saveData.itemCompAry;
 		serialGetAry = saveData.serialGetAry;
 		lastShareCrystalDay = saveData.lastShareCrystalDay;
+		reformAry = saveData.reformAry;
+		reformNo = saveData.reformNo;
+		costumeAry = saveData.costumeAry;
+		costumeNo = saveData.costumeNo;
 		crystal = saveData.crystal;
 		crystalMovieTime = saveData.crystalMovieTime;
 		dbTransferID = saveData.dbTransferID;
@@ -189,6 +195,8 @@ public class GameData : MonoBehaviour
 		volumeVoice = saveData.volumeVoice;
 		endingHint = saveData.endingHint;
 		clothesDataList = saveData.clothesDataList;
+		extraGetYear = saveData.extraGetYear;
+		extraGetMonth = saveData.extraGetMonth;
 		useEventMaterial = saveData.useEventMaterial;
 	}
 

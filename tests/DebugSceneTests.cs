@@ -40,6 +40,27 @@ public class DebugSceneTests
 	}
 
 	[Fact]
+	public void ADebugStartAfterAGameHasTheNewGamesRoomClothesAndAdventure()
+	{
+		Game.NewDevice();
+		Game.Load("Title");
+		GameData data = Game.Data;
+		data.reformNo = 2;
+		data.costumeNo = 3;
+		data.extraGetYear = 1305;
+		data.advLastDate = System.DateTime.Now;
+		Game.Click("DebugButton");
+		Game.Click("StartButton");
+		World.RunUntil(() => World.ActiveScene == "GameMain", 10f);
+		Game.Wait(0.5f);
+		Assert.Equal("Event/BackGround/event_bg_home", Game.Find("MainBg").GetComponent<Image>().sprite.name);
+		Assert.Equal("", Label("advTime"));
+		Assert.Equal(0, data.costumeNo);
+		Assert.Equal(0, data.extraGetYear);
+		Assert.Empty(Game.Errors);
+	}
+
+	[Fact]
 	public void AStageWithoutAStepKeepsTheNewGameAndTheAlbumDebugButtonUnlocksEverything()
 	{
 		StartFromDebug("ifStage", "2");
