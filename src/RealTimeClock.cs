@@ -164,7 +164,7 @@ public class RealTimeClock : MonoBehaviour {
         //We apply this by transforming local euler rotation into quaternions, this allows us to simply pass in the rotation via Euler angles which we compare with our conversion
         if (useRealTime) {
 			if (showSecondsHand)
-				SecondHand.transform.localRotation = Quaternion.Euler (new Vector3(0, 0, (sec * SECONDStoDEGREES) + modelRotationError));	//We add our model rotation error so that the model is set on the right face
+				SecondHand.transform.localRotation = Quaternion.Euler (new Vector3(0, 0, -((sec * SECONDStoDEGREES) + modelRotationError)));	//We add our model rotation error so that the model is set on the right face
 			MinuteHand.transform.localRotation = Quaternion.Euler (new Vector3(0, 0, -((minute * MINUTEStoDEGREES) + modelRotationError)));
 			HourHand.transform.localRotation = Quaternion.Euler (new Vector3(0, 0, -((hour * HOURStoDEGREES) + (minute * 0.5f) + modelRotationError)));
 		} else {
@@ -181,6 +181,8 @@ public class RealTimeClock : MonoBehaviour {
     private void GetHands(){
 		HourHand = transform.Find ("HourHand").gameObject;
 		MinuteHand = transform.Find ("MinuteHand").gameObject;
+		if (showSecondsHand)
+			SecondHand = transform.Find ("SecondHand").gameObject;
 
 		if (HourHand == null || MinuteHand == null) {
 			trackTime = false;
