@@ -38,6 +38,7 @@ public class AlbumEndingReplayTypeWriter : MonoBehaviour {
         i = 0;
         typewriteFlg = true;
         arrowFlg = false;
+        iTween.Stop(this.gameObject);
     }
 
     void Update() {

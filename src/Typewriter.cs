@@ -52,6 +52,7 @@ public class Typewriter : MonoBehaviour {
         i = 0;
         typewriteFlg = true;
 		arrowFlg = false;
+		iTween.Stop(gameObject);
 		msgArrow.GetComponent<Image>().color = new Color(1, 1, 1, 0);
 	}
 
@@ -89,6 +90,8 @@ public class Typewriter : MonoBehaviour {
     }
 	void FadeArrow(float value)
 	{
+		// A blink stopped by StartMessage still runs until the end of its frame.
+		if (typewriteFlg) return;
 		msgArrow.GetComponent<Image>().color = new Color(1,1,1,value);
 	}
 
@@ -134,8 +137,7 @@ public class Typewriter : MonoBehaviour {
                 }
                 else if (GameObject.FindGameObjectWithTag("EventDance") && eventDanceFlg == false)
                 {
-                    // eventDanceFlg is never set here, so DanceProcess runs on every tap after the
-                    // last entry.
+                    eventDanceFlg = true;
                     GameObject.FindGameObjectWithTag("EventDance").GetComponent<EventDanceManager>().DanceProcess();
                 }
             }

@@ -282,6 +282,10 @@ public class EventTests
 		PageUntil(() => Game.Find("EventDance(Clone)"));
 		Page();
 		Assert.Equal("10", Text("total"));
+		Game.Click("messageBox");
+		Game.Wait(0.1f);
+		// The arrow blinks only once the page is typed out.
+		Assert.Equal(0f, Game.Find("msgArrow").GetComponent<Image>().color.a);
 		PageUntil(() => Text("message").Contains("满堂喝彩"));
 		Assert.Equal("30", Text("total"));
 		Page();
