@@ -79,8 +79,8 @@ public class AlbumEndingReplayTypeWriter : MonoBehaviour {
     public void PushMsgBox() {
         // While typing, this jumps i close to the end. Typing then finishes on its next ticks, so
         // the whole line appears without skipping ahead to the next part.
-        if (typewriteFlg && i != allText.Length) {
-            i = allText.Length - 1;
+        if (typewriteFlg) {
+            i = System.Math.Max(i, allText.Length - 1);
             return;
         }
         arrowFlg = true;

@@ -99,9 +99,9 @@ public class Typewriter : MonoBehaviour {
 	{
         // The first tap while typing skips ahead. With Length 10, i becomes 9, and the next tick
         // shows 9 characters before reaching the whole text.
-        if (typewriteFlg == true && i != allText.Length)
+        if (typewriteFlg == true)
         {
-            i = allText.Length - 1;
+            i = System.Math.Max(i, allText.Length - 1);
         }
         else
         {
