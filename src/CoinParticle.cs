@@ -10,7 +10,7 @@ public class CoinParticle : MonoBehaviour {
 	/// パーティクルが衝突時に実行
 	/// </summary>
 	/// <param name="other">パーティクルのオブジェクト</param>
-	void OnParticleCollisionEnter(GameObject other) {
+	void OnParticleCollision(GameObject other) {
 		// Plays one coin sound for each particle collision, so many coins hitting at once stack
 		// the sound.
 		SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.COIN);
