@@ -191,6 +191,7 @@ public class DebugManager : MonoBehaviour {
 				yield return null;
 			}
 			sound.Voice[procNo] = www.GetAudioClip (false);
+			www.Dispose ();
 		}
 	}
 }

@@ -387,6 +387,7 @@ public class FileDownLoader : MonoBehaviour
 				yield return null;
 			}
 			sound.Voice[procNo] = www.GetAudioClip (false);
+			www.Dispose ();
 		}
 
 	}
