@@ -20,10 +20,10 @@ public class NCMBClass : MonoBehaviour {
 	/// DLシリアル用のランダム文字列生成
 	/// </summary>
 	public void MakeTransferID(){
-        GameData gameDate = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
+        GameData gameData = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
 		StringBuilder id = new StringBuilder();
 		while (id.Length < 10) id.Append(ID_CHARS[Random.Range(0, ID_CHARS.Length)]);
-		gameDate.dbTransferID = id.ToString();
+		gameData.dbTransferID = id.ToString();
 		GameObject.Find("DataTransferWindow").GetComponent<DataTransferWindow>().SuccessMakeID();
 	}
     

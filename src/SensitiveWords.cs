@@ -106,11 +106,11 @@ using LitJson;
 					string text = info;
 					// The mask is as long as the word: "abc" becomes "***".
 					int length = word.ToCharArray().Length;
-					string str1 = string.Empty;
+					string mask = string.Empty;
 					for (int i = 0; i < length; i++) {
-						str1 += "*";
+						mask += "*";
 					}
-					text = text.Replace (word, str1);
+					text = text.Replace (word, mask);
 					// Later words are searched in the already masked text.
 					info = text;
 					nameinfo.text = text;
@@ -128,11 +128,11 @@ using LitJson;
 				if(t.Contains(word) && !word.Equals(string.Empty)){
 					string text = InputField.text;
 					int length = word.ToCharArray().Length;
-					string str1 = string.Empty;
+					string mask = string.Empty;
 					for (int i = 0; i < length; i++) {
-						str1 += "*";
+						mask += "*";
 					}
-					text = text.Replace (word, str1);
+					text = text.Replace (word, mask);
 					// Setting InputField.text raises onValueChanged again, so this runs once more
 					// on the masked text.
 					InputField.text = text;
