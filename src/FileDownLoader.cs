@@ -196,8 +196,8 @@ public class FileDownLoader : MonoBehaviour
 				this.downloadInfo = new string[files.Length];
 				for (int i = 0; i < files.Length; i++) {
 					string[] fileData = files[i].Split(',');
-					this.fileName[i] = fileData [0].ToString ();
-					this.fileCheck[i] = fileData.Length > 1 ? fileData [1].ToString () : string.Empty;
+					this.fileName[i] = fileData [0];
+					this.fileCheck[i] = fileData.Length > 1 ? fileData [1] : string.Empty;
 					StartCoroutine("WriteFileData", i);
 				}
 				// updateFlg starts the progress bar in Update.
@@ -304,16 +304,16 @@ public class FileDownLoader : MonoBehaviour
 	void Update() {
 		if (this.updateFlg) {
 			if (this.downloadFlg) {
-				this.fill.GetComponent<Image>().fillAmount = this.downloadProgress;
+				this.fill.fillAmount = this.downloadProgress;
 			} else {
 				// Before any download starts, the bar fills by 1% per frame, so it reaches full
 				// after 100 frames.
-				this.fill.GetComponent<Image>().fillAmount += 0.01f;
+				this.fill.fillAmount += 0.01f;
 			}
 			this.gear.transform.Rotate(0, 0, -3);
 
 			// 完了
-			if (this.procCounter == this.fileName.Length && this.fill.GetComponent<Image>().fillAmount >= 1) {
+			if (this.procCounter == this.fileName.Length && this.fill.fillAmount >= 1) {
 				this.updateFlg = false;
 				StartCoroutine("SetVoiceData");
 			}

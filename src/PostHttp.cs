@@ -39,8 +39,7 @@ public class PostHttp : MonoBehaviour {
     IEnumerator GetHttp()
     {
         //向服务器发送请求并接收
-        HttpWebRequest request = null;
-        request = WebRequest.Create("https://www.wordsource.example/channel/app/words.json") as HttpWebRequest;
+        HttpWebRequest request = WebRequest.Create("https://www.wordsource.example/channel/app/words.json") as HttpWebRequest;
 
         //安全协议
         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;

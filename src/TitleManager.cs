@@ -105,7 +105,6 @@ public class TitleManager : MonoBehaviour
         ShowStartInfo();
 
         //ここからTM表示
-        logoHash = new Hashtable();
         // Attention alpha goes 1→0 over 2 s. The following 2 s wait matches it, so the set is
         // deactivated only once fully transparent.
         logoHash.Add("from", 1f);
