@@ -113,7 +113,7 @@ public class SaveData {
 		firstFlg = true;
 		tutoFlg_adv = true;
 		tutoBattleFlg = true;
-		maxCarry = 10;
+		maxCarry = Constant.MAX_CARRY_ITEMS;
 		// Sized to the full item count so each item index has a completion flag.
 		itemCompAry = new bool[Constant.ITEM_ALL_COUNT];
 		girlsArray = new ArrayList();
