@@ -65,10 +65,10 @@ public class EventController : MonoBehaviour {
 	 */
 	void JudgeEndingEvent(){
 		// ステータス
-		int botani = gameData.activeGirl.strength + gameData.activeGirl.itemStr;
-		int hima = gameData.activeGirl.intelligence + gameData.activeGirl.itemInt;
-		int spord = gameData.activeGirl.dextality + gameData.activeGirl.itemDex;
-		int tama = gameData.activeGirl.appeal + gameData.activeGirl.itemApeal;
+		int strength = gameData.activeGirl.strength + gameData.activeGirl.itemStr;
+		int intelligence = gameData.activeGirl.intelligence + gameData.activeGirl.itemInt;
+		int dexterity = gameData.activeGirl.dextality + gameData.activeGirl.itemDex;
+		int appeal = gameData.activeGirl.appeal + gameData.activeGirl.itemApeal;
 		int morality = gameData.activeGirl.moral + gameData.activeGirl.itemMoral;
 		int renown = gameData.activeGirl.renown;
 
@@ -79,10 +79,10 @@ public class EventController : MonoBehaviour {
 			string searchEvent = eventData.sheets [localize.localType].list [i].event_type;
 			if (searchEvent.Contains ("ending")) {
 				EventData.Param ending = eventData.sheets [localize.localType].list[i];
-				if (botani >= ending.event_str) {
-					if (hima >= ending.event_int) {
-						if (spord >= ending.event_dex) {
-							if (tama >= ending.event_apl) {
+				if (strength >= ending.event_str) {
+					if (intelligence >= ending.event_int) {
+						if (dexterity >= ending.event_dex) {
+							if (appeal >= ending.event_apl) {
 								if(renown >= ending.event_renown){
 									// A morality requirement of 0 is ignored; a positive value is
 									// a minimum and a negative value a maximum.
