@@ -39,7 +39,7 @@ public class PresentWindow : MonoBehaviour {
 		presentAry = new List<SaveData.MyItemData> ();
 		foreach (SaveData.MyItemData item in gameData.itemList) {
 			// アイテムの種類がプレゼント可能
-			if (item.itemDetail.item_type == 2) {
+			if (item.itemDetail.item_type == (int)Constant.ENUM_ITEM_TYPE.EVENT_REWARD) {
 				presentAry.Add (item);
 			}
 		}
