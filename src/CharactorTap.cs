@@ -189,7 +189,7 @@ public class CharactorTap : MonoBehaviour {
 		ArrayList targetData = new ArrayList ();
 		for (int i = 0; i < tapDatas.Count; i++){
 			CharaTapData.Param tData = (CharaTapData.Param)tapDatas [i];
-			if (tData.place == 0) {
+			if (tData.place == (int)Constant.TAP_PLACE.HEAD) {
 				targetData.Add (tData);
 			}
 		}
@@ -222,7 +222,7 @@ public class CharactorTap : MonoBehaviour {
 		ArrayList targetData = new ArrayList ();
 		for (int i = 0; i < tapDatas.Count; i++){
 			CharaTapData.Param tData = (CharaTapData.Param)tapDatas [i];
-			if (tData.place == 1) {
+			if (tData.place == (int)Constant.TAP_PLACE.BUST) {
 				targetData.Add (tData);
 			}
 		}
@@ -251,7 +251,7 @@ public class CharactorTap : MonoBehaviour {
 		ArrayList targetData = new ArrayList ();
 		for (int i = 0; i < tapDatas.Count; i++){
 			CharaTapData.Param tData = (CharaTapData.Param)tapDatas [i];
-			if (tData.place == 2) {
+			if (tData.place == (int)Constant.TAP_PLACE.OTHER) {
 				targetData.Add (tData);
 			}
 		}
