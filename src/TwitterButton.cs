@@ -56,7 +56,7 @@ public class TwitterButton : MonoBehaviour
 			if (gameData.itemCompAry[i])
 				compCnt++;
 		}
-		float itemComp = Mathf.FloorToInt((float)compCnt / (float)gameData.itemCompAry.Length * 100);
+		float itemComp = Mathf.FloorToInt(compCnt / (float)gameData.itemCompAry.Length * 100);
 		
 		compCnt = 0;
 		for (int i = 0; i < gameData.unlockEndingData.Length; i++)
@@ -64,7 +64,7 @@ public class TwitterButton : MonoBehaviour
 			if (gameData.unlockEndingData[i])
 				compCnt++;
 		}
-		float endingComp = Mathf.CeilToInt((float)compCnt / (float)gameData.unlockEndingData.Length * 100);
+		float endingComp = Mathf.CeilToInt(compCnt / (float)gameData.unlockEndingData.Length * 100);
 		
 		
         ScreenCapture.CaptureScreenshot("image.png");
