@@ -15,8 +15,8 @@ public class EventDebug : MonoBehaviour {
 	/// </summary>
 	public void CerateEventDebugWindow()
     {
-	    GameObject bi = (GameObject)Instantiate(eventDebug);
-		bi.transform.localPosition = Vector2.zero;
-		bi.transform.localScale = Vector2.one;
+	    GameObject debugWindow = (GameObject)Instantiate(eventDebug);
+		debugWindow.transform.localPosition = Vector2.zero;
+		debugWindow.transform.localScale = Vector2.one;
 	}
 }
