@@ -48,8 +48,7 @@ public class AdventureParty : MonoBehaviour {
     private void MakeParty()
 	{
 		// Always rolls six parties.
-		int num = 6;
-        for (int i = 0 ; i < num ; i++)
+        for (int i = 0 ; i < Constant.MAX_PARTY ; i++)
         {
             //ステージクリア後にも呼び出されるのでバグるから入った処理.
             SaveAdvPartyData.PartyData _partyData = new SaveAdvPartyData.PartyData ();
