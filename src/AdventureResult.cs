@@ -109,7 +109,7 @@ public class AdventureResult : MonoBehaviour
         for (int index = 0; index < resultData.items.Count; index++)
         {
             SaveData.MyItemData resultItem = resultData.items[index] as SaveData.MyItemData;
-            GameObject item = Instantiate(itemSet) as GameObject;
+            GameObject item = Instantiate(itemSet);
             item.transform.SetParent(GameObject.Find("ItemSetPlace").transform, false);
             item.transform.localPosition = itemSetPosition[index];
             // The sprite path is ICON_ITEM_DIR plus the item's icon name.
@@ -124,7 +124,6 @@ public class AdventureResult : MonoBehaviour
 	/// </summary>
     private void ReflectStatus()
 	{
-		string message = string.Empty;
 		GameData gameData = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData> ();
 
 		SaveData.GirlsData target = gameData.activeGirl;
@@ -199,7 +198,7 @@ public class AdventureResult : MonoBehaviour
 		if (GameObject.Find("TutorialSet")){
 			// Replaces the tutorial object and restarts it at story step 28.
 			Destroy(GameObject.Find("Set_UI").transform.Find("TutorialSet").gameObject);
-			GameObject tutoObj  = Instantiate (tutorialSet) as GameObject;
+			GameObject tutoObj  = Instantiate (tutorialSet);
 			tutoObj.name = "TutorialSet";
 			tutoObj.transform.SetParent(GameObject.Find("Set_UI").transform,false);
 			tutoObj.transform.localPosition = new Vector2(0f,0f);
