@@ -312,9 +312,7 @@ public class ItemController : MonoBehaviour
     {
         // Indexes the master sheet by position, not by item_cd, so the argument must be a
         // zero-based row index.
-        ItemData.Param retvalue = itemData.sheets[0].list[itemNo];
-
-        return retvalue;
+        return itemData.sheets[0].list[itemNo];
     }
 
     //イベント名を取得
