@@ -386,7 +386,7 @@ public class ItemManager : MonoBehaviour
         GameObject itemListObj;
 
         // 生成されたゲームオブジェクトを名前の変更とスクロールビューの親要素にViewport→Contentで入れる
-        if (itemData.itemDetail.item_type == 0)
+        if (itemData.itemDetail.item_type == (int)ItemType.equip)
         {
             itemListObj = Instantiate(equipItemList);
             ViewEquipItemData(itemListObj, itemData);
@@ -952,7 +952,6 @@ public class ItemManager : MonoBehaviour
 
     /// <summary>
     /// The order sets the stored int values: equip 0, useItem 1, other 2, eventMaterial 3.
-    /// CreateItemListObject compares against 0 directly.
     /// </summary>
     public enum ItemType
     {
