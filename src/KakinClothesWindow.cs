@@ -318,10 +318,10 @@ public class KakinClothesWindow : MonoBehaviour {
 		// offers "buy", and only then is the price stored.
 		decideFlg = flg;
 		if( decideFlg ) {
-			decideBtn.GetComponent<Image>().sprite = ( Sprite )Resources.Load<Sprite>( Constant.KAKIN_IMG_PATH + "kakinWear_button_change" );
+			decideBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>( Constant.KAKIN_IMG_PATH + "kakinWear_button_change" );
 		} else {
 			cosutumeCrystal = buyCrystal;
-			decideBtn.GetComponent<Image>().sprite = ( Sprite )Resources.Load<Sprite>( Constant.KAKIN_IMG_PATH + "kakinWear_button_buy" );
+			decideBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>( Constant.KAKIN_IMG_PATH + "kakinWear_button_buy" );
 		}
 	}
 
@@ -435,7 +435,7 @@ public class KakinClothesWindow : MonoBehaviour {
 				matItemCd[i] = matList[i].material_item_no;
 				// The item data lookup is zero-based while material_item_no is one-based, which is
 				// why 1 is subtracted.
-				matItemName[i] = itemController.GetItemData( ( int )matList[i].material_item_no - 1 ).item_name;
+				matItemName[i] = itemController.GetItemData( matList[i].material_item_no - 1 ).item_name;
 				// The event period is appended only to the last material's name.
 				if( i == matList.Count - 1 ) {
 					matItemName[i] += itemController.GetEventPriod( eventNo );

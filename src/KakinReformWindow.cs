@@ -139,9 +139,9 @@ public class KakinReformWindow : MonoBehaviour {
 	public void ChangeButton( bool flg ) {
 		decideFlg = flg;
 		if( decideFlg ) {
-			decideBtn.GetComponent<Image>().sprite = ( Sprite )Resources.Load<Sprite>( Constant.KAKIN_IMG_PATH + "kakinRoom_button_change" );
+			decideBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>( Constant.KAKIN_IMG_PATH + "kakinRoom_button_change" );
 		} else {
-			decideBtn.GetComponent<Image>().sprite = ( Sprite )Resources.Load<Sprite>( Constant.KAKIN_IMG_PATH + "kakinRoom_button_buy" );
+			decideBtn.GetComponent<Image>().sprite = Resources.Load<Sprite>( Constant.KAKIN_IMG_PATH + "kakinRoom_button_buy" );
 		}
 	}
 
