@@ -330,8 +330,8 @@ public class KakinClothesWindow : MonoBehaviour {
 	/// </summary>
 	public void DecideButtonProcess() {
 		if( decideFlg ) {
-			var obj = Instantiate( costumeAlert );
-			obj.GetComponent<KakinClothesAlert>().SetMsg( selectNo, decideFlg );
+			var alert = Instantiate( costumeAlert );
+			alert.GetComponent<KakinClothesAlert>().SetMsg( selectNo, decideFlg );
 		} else {
 			// This check uses the price after any material discount that CheckEventItem has
 			// applied.
@@ -340,8 +340,8 @@ public class KakinClothesWindow : MonoBehaviour {
 				return;
 			}
 
-			var obj = Instantiate( costumeAlert );
-			obj.GetComponent<KakinClothesAlert>().SetMsg( selectNo, decideFlg );
+			var alert = Instantiate( costumeAlert );
+			alert.GetComponent<KakinClothesAlert>().SetMsg( selectNo, decideFlg );
 		}
 	}
 

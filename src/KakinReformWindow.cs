@@ -150,8 +150,8 @@ public class KakinReformWindow : MonoBehaviour {
 	/// </summary>
 	public void DecideButtonProcess() {
 		if( decideFlg ) {
-			var obj = Instantiate( reformAlert );
-			obj.GetComponent<KakinReformAlert>().SetMsg( selectNo, decideFlg );
+			var alert = Instantiate( reformAlert );
+			alert.GetComponent<KakinReformAlert>().SetMsg( selectNo, decideFlg );
 		} else {
 			// A purchase is refused when the balance is below the fixed price. Spending down to
 			// exactly 0 is allowed.
@@ -160,8 +160,8 @@ public class KakinReformWindow : MonoBehaviour {
 				return;
 			}
 
-			var obj = Instantiate( reformAlert );
-			obj.GetComponent<KakinReformAlert>().SetMsg( selectNo, decideFlg );
+			var alert = Instantiate( reformAlert );
+			alert.GetComponent<KakinReformAlert>().SetMsg( selectNo, decideFlg );
 		}
 	}
 

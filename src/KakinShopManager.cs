@@ -44,10 +44,10 @@ public class KakinShopManager : MonoBehaviour {
     /// <summary>
     /// 有料アイテムの購入を試みる
     /// </summary>
-    public void BuyKakinItemProcess(GameObject obj ) {
+    public void BuyKakinItemProcess(GameObject itemSet ) {
         // buying_price > 0 marks a gold item; otherwise the gem price applies, so an item with
         // both prices set is always charged in gold.
-        SaveData.MyItemData shopItem = obj.GetComponent<ShopItemData>().shopItem;
+        SaveData.MyItemData shopItem = itemSet.GetComponent<ShopItemData>().shopItem;
         Debug.Log(shopItem.itemDetail.buying_price);
         // 購入情報確認値によって、宝石、ゴールド双方で購入できる値段を分割する。
         if (shopItem.itemDetail.buying_price > 0) {
