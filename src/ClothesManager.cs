@@ -89,8 +89,7 @@ public class ClothesManager : MonoBehaviour {
 		//テクスチャを直接から取得し、Spriteに登録
 		var tex2D = Resources.Load<Texture2D>(Constant.CHARACTOR_BODY_PATH + iconName);
 		// Throws if the Resources texture is missing; pivot is bottom-left.
-		Sprite texture_sprite = UnityEngine.Sprite.Create (tex2D, new Rect (0, 0, tex2D.width, tex2D.height), Vector2.zero);
-		spr[i] = texture_sprite;
+		spr[i] = UnityEngine.Sprite.Create (tex2D, new Rect (0, 0, tex2D.width, tex2D.height), Vector2.zero);
 		string bundleName = iconName;
 		//ファイルの存在を調べる
 		if(System.IO.File.Exists (Application.streamingAssetsPath + "/download/" + bundleName)){
