@@ -82,8 +82,8 @@ public class AlbumButtonEnding : MonoBehaviour {
 		}
 
 		//エンディングを見ている時
-		if (gameData.unlockEndingData[itemNo]) {
-			imgButton.sprite = Resources.Load<Sprite>( Constant.ALBUM_ENDING_FILE + itemNo);
+		if (gameData.unlockEndingData[no]) {
+			imgButton.sprite = Resources.Load<Sprite>( Constant.ALBUM_ENDING_FILE + no);
 			this.GetComponent<Button>().enabled = true;
 			// An ending already seen opens by button, so the hint lock is hidden.
 			objHintButton.SetActive(false);

@@ -13,8 +13,8 @@ public class AlbumButtonItem : MonoBehaviour {
     public void SelectThisButton()
     {
 		// The object name must be "btnItem_" followed by a number, or int.Parse throws.
-		int stageCount = int.Parse( this.name.Replace("btnItem_",string.Empty));
-        this.gameObject.transform.parent.parent.SendMessage("SelectItemButton",stageCount);
+		int no = int.Parse( this.name.Replace("btnItem_",string.Empty));
+        this.gameObject.transform.parent.parent.SendMessage("SelectItemButton",no);
     }
 
 }

@@ -12,7 +12,7 @@ public class AlbumButtonStage : MonoBehaviour {
     public void SelectThisButton()
     {
 		// The object name must be "btnStage_" followed by a number, or int.Parse throws.
-		int stageCount = int.Parse( this.name.Replace("btnStage_",string.Empty));
-        this.gameObject.transform.parent.parent.SendMessage("SelectStageButton",stageCount);
+		int no = int.Parse( this.name.Replace("btnStage_",string.Empty));
+        this.gameObject.transform.parent.parent.SendMessage("SelectStageButton",no);
     }
 }
