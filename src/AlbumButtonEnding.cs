@@ -65,13 +65,13 @@ public class AlbumButtonEnding : MonoBehaviour {
 	/// <summary>
 	/// エンディングボタンを初期化する.
 	/// </summary>
-	/// <param name="itemNo">ボタン位置</param>
-	public void InitButton(int itemNo){
+	/// <param name="no">ボタン位置</param>
+	public void InitButton(int no){
 
 		// The number in the name is parsed again by SelectThisButton, so the prefix must stay the
 		// same.
-		this.name = "btnEnding_" + itemNo;
-		endingNo = itemNo;
+		this.name = "btnEnding_" + no;
+		endingNo = no;
 
 		//ヒントが解放済であるか
 		if (gameData.endingHint[endingNo]) {
@@ -147,9 +147,9 @@ public class AlbumButtonEnding : MonoBehaviour {
     public void SelectThisButton()
     {
 		// The number comes from the name set in InitButton.
-		int stageCount = int.Parse( this.name.Replace("btnEnding_",string.Empty));
+		int no = int.Parse( this.name.Replace("btnEnding_",string.Empty));
         // The message goes to the grandparent transform, which must handle SelectEndingButton.
-        this.gameObject.transform.parent.parent.SendMessage("SelectEndingButton",stageCount);
+        this.gameObject.transform.parent.parent.SendMessage("SelectEndingButton",no);
     }
 
 }
