@@ -325,9 +325,9 @@ public class AlbumHistorySet : MonoBehaviour {
     }
 
     public void StartEndingReplay() {
-        GameObject small = (GameObject)GameObject.Instantiate(endingReviewPref);
+        GameObject replaySet = (GameObject)GameObject.Instantiate(endingReviewPref);
         // The replay substitutes the selected daughter's own name for "[娘]".
-        small.GetComponent<AlbumEndingReplay>().ReplayEnding(charaEndingNo, charaNameToEnding);
+        replaySet.GetComponent<AlbumEndingReplay>().ReplayEnding(charaEndingNo, charaNameToEnding);
 
     }
 }
