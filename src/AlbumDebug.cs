@@ -14,10 +14,10 @@ public class AlbumDebug : MonoBehaviour {
 
 	// 押したらフラグオン
 	public void PushDebug() {
-		// Bounds are fixed at 3 by 5 rather than read from the array, so a smaller unlockStageData
-		// would throw.
-		for (int i = 0; i < 3; i++) {
-			for (int j = 0; j < 5; j++) {
+		// Bounds are fixed at STAGE_NUM by STAGE_TYPE rather than read from the array, so a smaller
+		// unlockStageData would throw.
+		for (int i = 0; i < Constant.STAGE_NUM; i++) {
+			for (int j = 0; j < Constant.STAGE_TYPE; j++) {
 				gameData.unlockStageData[i, j] = true;
 			}
 		}
