@@ -126,8 +126,8 @@ public class AlbumManager : MonoBehaviour {
 
 
 		// 各処理
-FadeOutAllSheets();
-activeSheet = ACTIVE_SHEET.STAGE;
+		FadeOutAllSheets();
+		activeSheet = ACTIVE_SHEET.STAGE;
 		FadeInSheet(stageSet);
 
 		// 画像変更
